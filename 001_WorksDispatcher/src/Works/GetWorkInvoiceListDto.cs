@@ -1,0 +1,15 @@
+using System;
+using Volo.Abp.Application.Dtos;
+
+namespace Works.Dispatcher.Works;
+
+/// <summary>
+/// StartDate and EndDate are non-nullable, so when omitted they bind as DateTime.MinValue.
+/// </summary>
+public class GetWorkInvoiceListDto : PagedAndSortedResultRequestDto
+{
+    public virtual string Filter { get; set; }
+    public DateTime StartDate { get; set; }
+    public DateTime EndDate { get; set; }
+    public bool ForceUpdate { get; set; }
+}

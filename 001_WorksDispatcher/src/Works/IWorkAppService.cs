@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Volo.Abp.Application.Dtos;
+using Volo.Abp.Application.Services;
+using Works.Dispatcher.Contractors;
+using Works.Dispatcher.Works.Jobs;
+using Works.Dispatcher.Works.Misc;
+
+namespace Works.Dispatcher.Works
+{
+    /// <summary>
+    /// Inherits the standard CRUD operations, with WorkDto used for both create and update input,
+    /// and adds the lookup, job, invoice and payment calls below.
+    /// </summary>
+    public interface IWorkAppService : ICrudAppService<WorkDto, Guid, GetWorkListDto, WorkDto>
+    {
+        Task<ListResultDto<ContractorLookupDto>> GetContractorLookupAsync();
+
+        Task<ListResultDto<CreatorLookupDto>> GetCreatorLookupAsync();
+
+        Task<Priority> FindPriority(string priorityCode);
+
+        Task<JobType?> FindJobType(string typeCode);
+
+        /// <summary>
+        /// Each file comes back as a name, size and id tuple, with the size as a string.
+        /// </summary>
+        Task<IEnumerable<(string Name, string Size, string Id)>> GetFileNames(string workId, string target);
+
+        Task BatchComplete(IEnumerable<Guid> ids);
+
+        /// <summary>
+        /// Takes ids as strings, unlike the Guid-based calls, and reports the outcome only as a
+        /// bool.
+        /// </summary>
+        Task<bool> AssignJobs(string contractorId, string workId, string[] split);
+
+        Task<IEnumerable<JobTypeItem>> LookupCode(string code);
+
+        Task<(IEnumerable<ExportedJobCode> jobTypeCodes, string workId)> GetNonImportedJobs(string workId);
+        Task<IEnumerable<(string Name, string Size, string Id)>> GetFileNamesByGroupKey(string workId,
+            string groupKey);
+
+        Task<WorkInvoiceDto?> GetInvoiceAsync(Guid id);
+
+        Task<ICollection<JobItem>> FindJobs(IEnumerable<Guid> jobIds);
+
+        Task<BatchInvoiceDto> GetBatchInvoiceAsync(IEnumerable<Guid> checkedInvoices);
+        /// <summary>
+        /// Overloaded by argument type: a sequence of ids yields a BatchInvoiceDto, while a single
+        /// Guid yields the BatchInvoice itself.
+        /// </summary>
+        Task<BatchInvoice> GetBatchInvoiceAsync(Guid id);
+        Task<ICollection<WorkInvoiceDto>> FindWorkInvoiceDtos(List<Guid> workInvoiceIds);
+        Task BatchPaidByWorkId(IEnumerable<string> ids);
+        /// <summary>
+        /// The tuple carries the work invoice ids together with the job ids that are paid under the
+        /// given id.
+        /// </summary>
+        Task PayWorkInvoices(Guid id,
+            (List<Guid> workInvoiceIds,
+                IEnumerable<Guid> jobIds) info);
+
+        Task<ContractorMaterialsDto?> GetMaterialDetailAsync(Guid id);
+        Task<bool> SaveContractorMaterials(IEnumerable<ContractorMaterialDto> dtos);
+
+        /// <summary>
+        /// The result splits the payments into succeeded, failed and force-paid lists.
+        /// </summary>
+        Task<(ICollection<PaymentResult> successList, ICollection<PaymentResult> failedList,
+            ICollection<ForcePaidResult> forcePaidList)> GeneratePaymentList(List<Payment> payments);
+        Task<ICollection<ContractorMaterialDto>> FindUnpaidContractorMaterials(string contractorName);
+        Task PayMaterials(IEnumerable<Guid> materialIds);
+        Task<ICollection<ContractorMaterialDto>> FindPaidContractorMaterials(
+            IEnumerable<Guid> materialIds);
+    }
+}

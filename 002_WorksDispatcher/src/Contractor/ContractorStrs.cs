@@ -1,0 +1,11 @@
+namespace Works.Dispatcher.Contractor
+{
+    public class ContractorStrs
+    {
+
+        public static string ContractorStr { get => "@CONTRACTOR"; }
+
+
+
+    }
+}

@@ -1,0 +1,127 @@
+using System;
+using System.Globalization;
+
+namespace Works.Dispatcher.Works
+{
+    /// <summary>
+    /// Fourteen nullable backing fields exposed as non-nullable DateTime properties. An unset field
+    /// reads as default(DateTime), so callers cannot tell "unset" from MinValue.
+    /// </summary>
+    public class WorkTimeData : WorkData
+    {
+        private DateTime? _raised;
+        private DateTime? _issued;
+        private DateTime? _schedStart;
+        private DateTime? _estStart;
+        private DateTime? _startAfter;
+        private DateTime? _onSite;
+        private DateTime? _estOnSite;
+        private DateTime? _schedEnd;
+        private DateTime? _estEnd;
+        private DateTime? _completion;
+        private DateTime? _claimed;
+        private DateTime? _finalise;
+        private DateTime? _followUp;
+        private DateTime? _cancelled;
+
+        /// <summary>
+        /// Every setter stores the value as given; all reads go through Formatter.
+        /// </summary>
+        public DateTime Raised
+        {
+            get => Formatter(_raised);
+            set => _raised = value;
+        }
+
+        public DateTime Issued
+        {
+            get => Formatter(_issued);
+            set => _issued = value;
+        }
+
+        public DateTime SchedStart
+        {
+            get => Formatter(_schedStart);
+            set => _schedStart = value;
+        }
+
+        public DateTime EstStart
+        {
+            get => Formatter(_estStart);
+            set => _estStart = value;
+        }
+
+        public DateTime StartAfter
+        {
+            get => Formatter(_startAfter);
+            set => _startAfter = value;
+        }
+
+        public DateTime OnSite
+        {
+            get => Formatter(_onSite);
+            set => _onSite = value;
+        }
+
+        public DateTime EstOnSite
+        {
+            get => Formatter(_estOnSite);
+            set => _estOnSite = value;
+        }
+
+        public DateTime SchedEnd
+        {
+            get => Formatter(_schedEnd);
+            set => _schedEnd = value;
+        }
+
+        public DateTime EstEnd
+        {
+            get => Formatter(_estEnd);
+            set => _estEnd = value;
+        }
+
+        public DateTime Completion
+        {
+            get => Formatter(_completion);
+            set => _completion = value;
+        }
+
+        public DateTime Claimed
+        {
+            get => Formatter(_claimed);
+            set => _claimed = value;
+        }
+
+        public DateTime Finalise
+        {
+            get => Formatter(_finalise);
+            set => _finalise = value;
+        }
+
+        public DateTime FollowUp
+        {
+            get => Formatter(_followUp);
+            set => _followUp = value;
+        }
+
+        public DateTime Cancelled
+        {
+            get => Formatter(_cancelled);
+            set => _cancelled = value;
+        }
+
+        /// <summary>
+        /// A lifted comparison with null is false, so both null and MinValue map to default.
+        /// </summary>
+        private static DateTime Formatter(DateTime? source) => source > DateTime.MinValue ? source.Value : default;
+
+        /// <summary>
+        /// Gives a two-digit day, a three-letter month and a four-digit year in en-NZ culture;
+        /// false ignores user overrides of that culture. Null or MinValue gives an empty string
+        /// rather than a date.
+        /// </summary>
+        public static string GetDateTimeString(DateTime? source) =>
+            source > DateTime.MinValue ? source.Value.ToString("dd MMM yyyy", new CultureInfo("en-NZ", false)) : string.Empty;
+    }
+}

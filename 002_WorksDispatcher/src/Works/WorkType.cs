@@ -1,0 +1,78 @@
+using TinyCsvParser.TypeConverter;
+using TinyCsvParser;
+
+namespace Works.Dispatcher.Works
+{
+    /// <summary>
+    /// Work status events with explicit values; these numbers are persisted, so never renumber them
+    /// and add new events at the end.
+    /// </summary>
+    public enum WorkType
+    {
+        Issued = 0,
+        Onsite = 1,
+        Completed = 2,
+        AppointmentMade = 3,
+        Claimed = 4,
+        VOAdded = 5,
+        VOApproved = 6,
+        VORejected = 7,
+        VOSent = 8,
+        Finalized = 9,
+        Paid = 10,
+        ContractorCompleted = 11
+    }
+
+}
+
+namespace Works.Dispatcher.Works.Jobs
+{
+    /// <summary>
+    /// Values are implicit and follow declaration order, so inserting or reordering members shifts
+    /// every later stored value; SelectLocation is 0, the default.
+    /// </summary>
+    public enum Location
+    {
+        SelectLocation,
+        Bedroom1,
+        Bedroom2,
+        Bedroom3,
+        Bedroom4,
+        Bedroom5,
+        Bedroom6,
+        Bedroom7,
+        Bedroom8,
+        Bathroom1,
+        Bathroom2,
+        Bathroom3,
+        Bathroom4,
+        Unit,
+        AncillaryBuild1,
+        BuildingEnvelope1,
+        CommonAreas1,
+        VariableLocation1,
+        PropertyExterior1,
+        Laundry1,
+        Laundry2,
+        Living1,
+        Living2,
+        Living3,
+        Kitchen1,
+        Kitchen2,
+        Toilet1,
+        Toilet2,
+        Toilet3,
+        EntryHallway1,
+        EntryHallway2,
+        EntryHallway3,
+        Dining1,
+        Dining2,
+        Dining3,
+        Staircase1,
+        Staircase2,
+
+    }
+
+
+
+}

@@ -1,0 +1,14 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Works.Dispatcher.EntityFrameworkCore;
+
+#nullable disable
+
+namespace Works.Dispatcher.Migrations
+{
+    [DbContext(typeof(DispatcherDbContext))]
+    [Migration("20250220131313_AddFileLocation")]
+    public partial class AddFileLocation : Migration
+    {
+    }
+}

@@ -1,0 +1,9 @@
+#nullable disable
+
+namespace Works.Dispatcher.Migrations
+{
+    /// <inheritdoc />
+    public partial class AddWorkOperation : Microsoft.EntityFrameworkCore.Migrations.Migration
+    {
+    }
+}

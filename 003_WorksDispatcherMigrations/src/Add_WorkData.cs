@@ -1,0 +1,14 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace Works.Dispatcher.Migrations
+{
+    /// <inheritdoc />
+    [DbContext(typeof(global::Works.Dispatcher.EntityFrameworkCore.DispatcherDbContext))]
+    [Migration("20240325142203_Add_WorkData")]
+    public partial class Add_WorkData : Migration
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Works.Dispatcher.EntityFrameworkCore;
+
+#nullable disable
+
+namespace Works.Dispatcher.Migrations
+{
+    /// <inheritdoc />
+    [DbContext(typeof(DispatcherDbContext))]
+    [Migration("20240325164107_Added_Database_Module_64907")]
+    public partial class Added_Database_Module_64907 : Migration
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace Works.Dispatcher.Migrations
+{
+    /// <inheritdoc />
+    public partial class UpdateLocation : Migration
+    {
+    }
+}

@@ -1,0 +1,15 @@
+#pragma warning disable CS0105
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Volo.Abp.EntityFrameworkCore;
+using Works.Dispatcher.EntityFrameworkCore;
+
+namespace Works.Dispatcher.Migrations
+{
+    [DbContext(typeof(DispatcherDbContext))]
+    [Migration("20241215110917_UpdateWorkDesc")]
+    public partial class UpdateWorkDesc : Migration
+    {
+    }
+}

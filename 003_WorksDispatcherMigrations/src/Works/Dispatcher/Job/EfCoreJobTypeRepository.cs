@@ -1,0 +1,39 @@
+using System;
+using Microsoft.EntityFrameworkCore;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Dynamic.Core;
+using System.Threading.Tasks;
+using Works.Dispatcher.EntityFrameworkCore;
+using Works.Dispatcher.Works.Jobs;
+using Volo.Abp.Domain.Repositories.EntityFrameworkCore;
+using Volo.Abp.EntityFrameworkCore;
+
+namespace Works.Dispatcher.Job;
+
+public class EfCoreJobTypeRepository : EfCoreRepository<DispatcherDbContext, JobType, Guid>, IJobTypeRepository
+{
+    public EfCoreJobTypeRepository(IDbContextProvider<DispatcherDbContext> dbContextProvider) : base(
+        dbContextProvider)
+    {
+    }
+    
+    public async Task<JobType> FindByCodeAsync(string code)
+    {
+        var dbSet = await GetDbSetAsync();
+        // Returns the first job type whose code contains the fragment, case ignored by
+        // upper-casing both sides; a null code throws, and an empty fragment matches any row.
+        return await dbSet.FirstOrDefaultAsync(jobType => jobType.Code.ToUpper().Contains(code.ToUpper()));
+    }
+
+    public async Task<List<JobType>> GetListAsync(int skipCount, int maxResultCount, string sorting, int year = 0)
+    {
+        var dbSet = await GetDbSetAsync();
+        return await dbSet
+            .WhereIf(year > 0, y => y.Year == year)
+            .OrderBy(sorting)
+            .Skip(skipCount)
+            .Take(maxResultCount)
+            .ToListAsync();
+    }
+}

@@ -1,0 +1,14 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Works.Dispatcher.EntityFrameworkCore;
+
+#nullable disable
+
+namespace Works.Dispatcher.Migrations;
+
+/// <inheritdoc />
+[DbContext(typeof(DispatcherDbContext))]
+[Migration("20250330154954_updateBatchInvoice")]
+public partial class updateBatchInvoice : Migration
+{
+}

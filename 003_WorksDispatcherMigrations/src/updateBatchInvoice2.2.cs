@@ -1,0 +1,26 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Works.Dispatcher.EntityFrameworkCore;
+
+#nullable disable
+
+namespace Works.Dispatcher.Migrations
+{
+    /// <inheritdoc />
+    [DbContext(typeof(DispatcherDbContext))]
+    [Migration("20250330155619_updateBatchInvoice2")]
+    public partial class updateBatchInvoice2 : Migration
+    {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
+using Volo.Abp.EntityFrameworkCore;
+using Works.Dispatcher.EntityFrameworkCore;
+
+#nullable disable
+
+namespace Works.Dispatcher.Migrations
+{
+    [DbContext(typeof(DispatcherDbContext))]
+    [Migration("20250505054337_updateInvoiceBinding")]
+    public partial class updateInvoiceBinding : Migration { }
+}

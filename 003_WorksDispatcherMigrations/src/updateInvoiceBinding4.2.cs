@@ -1,0 +1,12 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace Works.Dispatcher.Migrations
+{
+    /// <inheritdoc />
+    public partial class updateInvoiceBinding4 : Migration
+    {
+
+    }
+}

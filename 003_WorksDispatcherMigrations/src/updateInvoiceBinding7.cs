@@ -1,0 +1,14 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Works.Dispatcher.EntityFrameworkCore;
+
+#nullable disable
+
+namespace Works.Dispatcher.Migrations
+{
+    [DbContext(typeof(DispatcherDbContext))]
+    [Migration("20250505080756_updateInvoiceBinding7")]
+    public partial class updateInvoiceBinding7 : Migration
+    {
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+using Volo.Abp.Domain.Repositories;
+using Volo.Abp.Identity;
+using Volo.Abp.OpenIddict.Applications;
+using Volo.Abp.OpenIddict.Authorizations;
+using Volo.Abp.OpenIddict.Scopes;
+using Volo.Abp.OpenIddict.Tokens;
+
+namespace Works.Dispatcher.Admin;
+
+/// <summary>
+/// Admin lookups run over the identity user table.
+/// </summary>
+public interface IAdminRepository : IRepository<IdentityUser, Guid>
+{
+    public IEnumerable<string> GetAdminEmails();
+}
