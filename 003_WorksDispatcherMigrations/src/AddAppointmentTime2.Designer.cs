@@ -10,6 +10,14 @@ namespace Works.Dispatcher.Migrations
 {
     public partial class AddAppointmentTime2 : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
 
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+        }
     }
 }

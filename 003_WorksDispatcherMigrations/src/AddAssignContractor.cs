@@ -9,6 +9,7 @@ using Works.Dispatcher.EntityFrameworkCore;
 
 namespace Works.Dispatcher.Migrations
 {
+    /// <inheritdoc />
     [DbContext(typeof(DispatcherDbContext))]
     [Migration("20240912102309_AddAssignContractor")]
     public partial class AddAssignContractor: Migration

@@ -11,4 +11,13 @@ namespace Works.Dispatcher.Migrations;
 [Migration("20250208171456_AddContractorJobItems")]
 public partial class AddContractorJobItems : Migration
 {
+    /// <inheritdoc />
+    protected override void Up(MigrationBuilder migrationBuilder)
+    {
+    }
+
+    /// <inheritdoc />
+    protected override void Down(MigrationBuilder migrationBuilder)
+    {
+    }
 }

@@ -11,6 +11,14 @@ namespace Works.Dispatcher.Migrations
     /// <inheritdoc />
     public partial class AddContractorJobItems2 : Migration
     {
+        /// <summary>
+        /// Empty parameterless constructor; EF Core tooling instantiates the migration through it when
+        /// applying or listing migrations.
+        /// </summary>
+        public AddContractorJobItems2()
+        {
+        }
+
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)
         {

@@ -10,5 +10,14 @@ namespace Works.Dispatcher.Migrations
     [Migration("20250220131313_AddFileLocation")]
     public partial class AddFileLocation : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+        }
     }
 }

@@ -9,5 +9,14 @@ namespace Works.Dispatcher.Migrations
     /// <inheritdoc />
     public partial class AddJobItemSource : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+        }
     }
 }

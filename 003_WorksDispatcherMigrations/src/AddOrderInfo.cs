@@ -1,6 +1,5 @@
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
-using Volo.Abp.EntityFrameworkCore.Migrations;
 using Works.Dispatcher.EntityFrameworkCore;
 
 #nullable disable
@@ -9,6 +8,14 @@ namespace Works.Dispatcher.Migrations
 {
     public partial class AddOrderInfo : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
 
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+        }
     }
 }

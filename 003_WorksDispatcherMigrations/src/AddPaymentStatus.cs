@@ -1,5 +1,7 @@
+using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
+using Volo.Abp.EntityFrameworkCore;
 using Works.Dispatcher.EntityFrameworkCore;
 
 #nullable disable

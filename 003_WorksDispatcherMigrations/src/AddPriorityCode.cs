@@ -12,5 +12,14 @@ namespace Works.Dispatcher.Migrations
     [Migration("20240612124253_AddPriorityCode")]
     public partial class AddPriorityCode : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+        }
     }
 }

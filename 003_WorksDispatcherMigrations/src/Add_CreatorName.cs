@@ -1,5 +1,6 @@
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
+using Volo.Abp.EntityFrameworkCore;
 using Works.Dispatcher.EntityFrameworkCore;
 
 #nullable disable

@@ -4,7 +4,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 using Volo.Abp.BlobStoring.Database.EntityFrameworkCore;
 using Volo.Abp.EntityFrameworkCore;
-using Volo.Abp.EntityFrameworkCore.ValueConverters;
 using Volo.Abp.TenantManagement.EntityFrameworkCore;
 using Works.Dispatcher.EntityFrameworkCore;
 

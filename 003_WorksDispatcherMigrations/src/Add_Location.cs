@@ -7,8 +7,6 @@ using Microsoft.EntityFrameworkCore;
 
 namespace Works.Dispatcher.Migrations
 {
-    [DbContext(typeof(DispatcherDbContext))]
-    [Migration("20240515114627_Add_Location")]
     public partial class Add_Location : Migration
     {
         /// <inheritdoc />

@@ -10,10 +10,20 @@ namespace Works.Dispatcher.Migrations
     public partial class Add_RequestedFor : Migration
     {
         /// <summary>
-        /// Empty constructor; the Up and Down schema changes live in the other part of this partial
-        /// class.
+        /// Empty constructor; the Up and Down schema changes are lost, so both methods below are
+        /// empty.
         /// </summary>
         public Add_RequestedFor()
+        {
+        }
+
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
         {
         }
     }

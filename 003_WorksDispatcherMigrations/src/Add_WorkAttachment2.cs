@@ -8,5 +8,14 @@ namespace Works.Dispatcher.Migrations
 {
     public partial class Add_WorkAttachment2 : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+        }
     }
 }

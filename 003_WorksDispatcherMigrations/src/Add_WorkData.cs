@@ -10,5 +10,14 @@ namespace Works.Dispatcher.Migrations
     [Migration("20240325142203_Add_WorkData")]
     public partial class Add_WorkData : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+        }
     }
 }

@@ -15,5 +15,10 @@ namespace Works.Dispatcher.Migrations
     [DbContext(typeof(DispatcherDbContext))]
     partial class DispatcherDbContextModelSnapshot : ModelSnapshot
     {
+        protected override void BuildModel(ModelBuilder modelBuilder)
+        {
+            // The generated model text is lost; the database is created from the DbContext's model.
+            modelBuilder.HasAnnotation("ProductVersion", "10.0.15");
+        }
     }
 }

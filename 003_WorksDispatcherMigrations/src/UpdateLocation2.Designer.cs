@@ -13,5 +13,14 @@ namespace Works.Dispatcher.Migrations
     [Migration("20250124030214_UpdateLocation2")]
     public partial class UpdateLocation2 : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+        }
     }
 }

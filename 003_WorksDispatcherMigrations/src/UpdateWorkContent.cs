@@ -10,5 +10,14 @@ namespace Works.Dispatcher.Migrations
     [Migration("20241215092349_UpdateWorkContent")]
     public partial class UpdateWorkContent : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+        }
     }
 }

@@ -10,6 +10,14 @@ namespace Works.Dispatcher.Migrations
     [Migration("20241215103545_UpdateWorkContent2")]
     public partial class UpdateWorkContent2 : Migration
     {
-        
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+        }
     }
 }

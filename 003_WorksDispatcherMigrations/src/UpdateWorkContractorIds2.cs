@@ -7,6 +7,14 @@ namespace Works.Dispatcher.Migrations
     /// <inheritdoc />
     public partial class UpdateWorkContractorIds2 : Migration
     {
-      
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+        }
     }
 }

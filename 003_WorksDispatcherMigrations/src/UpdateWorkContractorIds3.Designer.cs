@@ -9,5 +9,14 @@ namespace Works.Dispatcher.Migrations
 {
     public partial class UpdateWorkContractorIds3 : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+        }
     }
 }

@@ -11,5 +11,14 @@ namespace Works.Dispatcher.Migrations
     [Migration("20241215110917_UpdateWorkDesc")]
     public partial class UpdateWorkDesc : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+        }
     }
 }

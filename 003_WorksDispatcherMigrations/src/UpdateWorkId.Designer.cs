@@ -11,5 +11,14 @@ namespace Works.Dispatcher.Migrations
     [Migration("20241215104305_UpdateWorkId")]
     public partial class UpdateWorkId : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+        }
     }
 }

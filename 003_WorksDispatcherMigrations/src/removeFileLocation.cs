@@ -11,6 +11,14 @@ namespace Works.Dispatcher.Migrations
     [Migration("20250220131809_removeFileLocation")]
     public partial class removeFileLocation : Migration
     {
+        /// <summary>
+        /// Empty constructor; the migration id in the attribute above sets its order among the
+        /// context's migrations.
+        /// </summary>
+        public removeFileLocation()
+        {
+        }
+
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)
         {

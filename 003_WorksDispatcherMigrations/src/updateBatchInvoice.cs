@@ -11,4 +11,13 @@ namespace Works.Dispatcher.Migrations;
 [Migration("20250330154954_updateBatchInvoice")]
 public partial class updateBatchInvoice : Migration
 {
+    /// <inheritdoc />
+    protected override void Up(MigrationBuilder migrationBuilder)
+    {
+    }
+
+    /// <inheritdoc />
+    protected override void Down(MigrationBuilder migrationBuilder)
+    {
+    }
 }

@@ -12,5 +12,14 @@ namespace Works.Dispatcher.Migrations
     [Migration("20250324082005_updateInvoice3")]
     public partial class updateInvoice3 : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+        }
     }
 }

@@ -6,6 +6,7 @@ using Works.Dispatcher.EntityFrameworkCore;
 
 namespace Works.Dispatcher.Migrations
 {
+    /// <inheritdoc />
     [DbContext(typeof(DispatcherDbContext))]
     [Migration("20250324083949_updateInvoice4")]
     public partial class updateInvoice4 : Migration
@@ -35,11 +36,40 @@ namespace Works.Dispatcher.Migrations
                 table: "WorkInvoice",
                 type: "TEXT",
                 nullable: true);
+
+            // Rename keeps the existing values, so old totals become balances due instead of being
+            // lost.
+            migrationBuilder.RenameColumn(
+                name: "TotalAmount",
+                table: "AppInvoice",
+                newName: "BalanceDue");
+
+            // Existing rows get 0 here rather than a computed amount, so after upgrading, every
+            // old invoice reports zero due until something writes the real value. SQLite stores
+            // this decimal as TEXT.
+            migrationBuilder.AddColumn<decimal>(
+                name: "TotalAmountDue",
+                table: "AppInvoice",
+                type: "TEXT",
+                maxLength: 128,
+                nullable: false,
+                defaultValue: 0m);
         }
 
         /// <inheritdoc />
         protected override void Down(MigrationBuilder migrationBuilder)
         {
+            // Down discards every TotalAmountDue value; only the renamed column's data survives
+            // rollback.
+            migrationBuilder.DropColumn(
+                name: "TotalAmountDue",
+                table: "AppInvoice");
+
+            migrationBuilder.RenameColumn(
+                name: "BalanceDue",
+                table: "AppInvoice",
+                newName: "TotalAmount");
+
             // Dropping these columns discards any data written to them since Up ran.
             migrationBuilder.DropColumn(
                 name: "ContractorPrice",

@@ -13,5 +13,14 @@ namespace Works.Dispatcher.Migrations
     [Migration("20250324102913_updateInvoice6")]
     public partial class updateInvoice6 : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+        }
     }
 }

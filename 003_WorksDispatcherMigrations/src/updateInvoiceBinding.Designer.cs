@@ -11,5 +11,16 @@ namespace Works.Dispatcher.Migrations
 {
     [DbContext(typeof(DispatcherDbContext))]
     [Migration("20250505054337_updateInvoiceBinding")]
-    public partial class updateInvoiceBinding : Migration { }
+    public partial class updateInvoiceBinding : Migration
+    {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+        }
+    }
 }

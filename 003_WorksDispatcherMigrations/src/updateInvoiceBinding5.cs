@@ -12,5 +12,14 @@ namespace Works.Dispatcher.Migrations
     [Migration("20250505080106_updateInvoiceBinding5")]
     public partial class updateInvoiceBinding5 : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+        }
     }
 }

@@ -6,6 +6,7 @@ using Works.Dispatcher.EntityFrameworkCore;
 
 namespace Works.Dispatcher.Migrations
 {
+    /// <inheritdoc />
     [DbContext(typeof(DispatcherDbContext))]
     [Migration("20250505080241_updateInvoiceBinding6")]
     public partial class updateInvoiceBinding6 : Migration

@@ -10,5 +10,14 @@ namespace Works.Dispatcher.Migrations
     [Migration("20250505080756_updateInvoiceBinding7")]
     public partial class updateInvoiceBinding7 : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+        }
     }
 }

@@ -13,5 +13,14 @@ namespace Works.Dispatcher.Migrations
     [Migration("20250505083910_updateInvoiceBinding8")]
     public partial class updateInvoiceBinding8 : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+        }
     }
 }

@@ -11,5 +11,14 @@ namespace Works.Dispatcher.Migrations
     [Migration("20250518145903_updateWorkForcePaid")]
     public partial class updateWorkForcePaid : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+        }
     }
 }

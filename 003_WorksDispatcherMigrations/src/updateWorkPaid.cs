@@ -6,8 +6,6 @@ using Works.Dispatcher.EntityFrameworkCore;
 
 namespace Works.Dispatcher.Migrations
 {
-    [DbContext(typeof(DispatcherDbContext))]
-    [Migration("20250402114521_updateWorkPaid")]
     public partial class updateWorkPaid : Migration
     {
         /// <inheritdoc />

@@ -11,6 +11,8 @@ using Volo.Abp.Data;
 using Volo.Abp.DependencyInjection;
 using Volo.Abp.Domain.Repositories;
 using Volo.Abp.Identity;
+using IdentityUser = Volo.Abp.Identity.IdentityUser;
+using IdentityRole = Volo.Abp.Identity.IdentityRole;
 
 namespace Works.Dispatcher;
 
@@ -122,7 +124,7 @@ public class WorkDataSeederContributor : IDataSeedContributor, ITransientDepende
 			var csvParser = CsvParserFactory.Create(new JobTypeCsvMapper());
 			try
 			{
-				var result = csvParser.ReadFromFile("/Volumes/Dev/SideProjects/Works.Dispatcher/src/Works.Dispatcher.Domain/code.csv", System.Text.Encoding.ASCII)
+				var result = csvParser.ReadFromFile(Path.Combine(AppContext.BaseDirectory, "Data", "code.csv"), System.Text.Encoding.ASCII)
 					.Select(x => x.Result)
 					.ToList();
 				// Stamps every imported job type with the current year.
@@ -149,7 +151,7 @@ public class WorkDataSeederContributor : IDataSeedContributor, ITransientDepende
 			var csvParser = CsvParserFactory.Create(new PriorityCsvMapper());
 			try
 			{
-				var result = csvParser.ReadFromFile("/Volumes/Dev/SideProjects/Works.Dispatcher/src/Works.Dispatcher.Domain/priority.csv", System.Text.Encoding.ASCII)
+				var result = csvParser.ReadFromFile(Path.Combine(AppContext.BaseDirectory, "Data", "priority.csv"), System.Text.Encoding.ASCII)
 					.Select(x => x.Result)
 					.ToList();
 				await _priorityRepository.InsertManyAsync(result, autoSave: true);
@@ -229,7 +231,7 @@ public class WorkDataSeederContributor : IDataSeedContributor, ITransientDepende
 					Priority = priority,
 					WorkStatus = new WorkStatus
 					{
-						WorkType = WorkType.WorkOrder,
+						WorkType = WorkType.Issued,
 						CreatorId = contractor.Id,
 					},
 					WorkComments = _testWorkComments.Select(WorkComment.FromData).ToList(),

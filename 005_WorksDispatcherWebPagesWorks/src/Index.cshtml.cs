@@ -20,7 +20,6 @@ using Works.Dispatcher.Utils;
 using Works.Dispatcher.Web.Utils;
 using Works.Dispatcher.Works;
 using Works.Dispatcher.Works.Jobs;
-using static TinyCsvParser.CsvReader;
 using static Works.Dispatcher.Web.Utils.CSVUtils;
 
 namespace Works.Dispatcher.Web.Pages.Works;
@@ -125,7 +124,7 @@ public class IndexModel : AbpPageModel
                         },
                         WorkStatus = new WorkStatus
                         {
-                            WorkType = WorkType.Normal,
+                            WorkType = WorkType.Issued,
                             DataId = Guid.NewGuid()
                         },
                         AllContacts = csvReader.GetField<string>(13)!,

@@ -11,7 +11,7 @@ public class WorkDto : AuditedEntityDto<Guid>
 {
     public string? OrderId { get; set; }
     public WorkRequester? WorkRequester { get; set; }
-    public string? WorkRequesterName => WorkRequester?.Name?.ToString();
+    public string? WorkRequesterName => WorkRequester?.Name.ToString();
     public Misc.Priority? Priority { get; set; }
     /// <summary>
     /// This is an empty string, never null, when no priority is set.
@@ -50,7 +50,7 @@ public class WorkDto : AuditedEntityDto<Guid>
     {
         WorkType.DAYWORK => "blue",
         WorkType.APROVEDWORKS => "green",
-        WorkType.COMPLETED => "purple",
+        WorkType.Completed => "purple",
         _ => "white"
     };
     public object WorkStatusInfo => new
@@ -110,9 +110,9 @@ public class WorkDto : AuditedEntityDto<Guid>
     public static WorkDto? Empty => null;
     public IEnumerable<WorkInvoice>? WorkInvoices { get; set; }
     /// <summary>
-    /// This flag depends only on the COMPLETED status, not on WorkPaid.
+    /// This flag depends only on the Completed status, not on WorkPaid.
     /// </summary>
-    private bool IsPaid => WorkStatus?.WorkType == WorkType.COMPLETED;
+    private bool IsPaid => WorkStatus?.WorkType == WorkType.Completed;
     public IEnumerable<string> OrderInfo => new[]
     {
             OrderId ?? string.Empty, Id.ToString(), $"${TotalPrice}", $"${ContractorPrice}", EnableHint.ToString(), IsPaid.ToString()

@@ -7,14 +7,14 @@ using Works.Dispatcher.Works.Jobs;
 
 namespace Works.Dispatcher.Utils
 {
-    public class DataUtils
+    public static class DataUtils
     {
         /// <summary>
         /// Stamps each item with its parent job, creation time and creator, but only when it has no
         /// parent yet and id is non-empty, so items already linked keep their values. Null items
         /// pass through unchanged; a null source gives an empty list.
         /// </summary>
-        public static List<T> InitJobData<T>(IEnumerable<T> source, Guid id, Guid creatorId) where T : JobData
+        public static List<T> InitJobData<T>(this IEnumerable<T> source, Guid id, Guid creatorId) where T : JobData
         {                                                                   
             var result = source?.Select(x=> 
             { if (x!=null && x.JobDetailId == Guid.Empty && id!=Guid.Empty)

@@ -8,6 +8,7 @@ namespace Works.Dispatcher.Works
         SpotlessProgrammed = 0,
         Jalrovik = 1,
         SYRIRIA = 2,
+        Other = 3,
         
        
     }

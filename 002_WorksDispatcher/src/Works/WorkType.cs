@@ -20,7 +20,10 @@ namespace Works.Dispatcher.Works
         VOSent = 8,
         Finalized = 9,
         Paid = 10,
-        ContractorCompleted = 11
+        ContractorCompleted = 11,
+        Cancel = 12,
+        DAYWORK = 13,
+        APROVEDWORKS = 14
     }
 
 }

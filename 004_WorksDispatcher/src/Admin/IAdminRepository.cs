@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using Volo.Abp.Domain.Repositories;
 using Volo.Abp.Identity;
-using Volo.Abp.OpenIddict.Applications;
-using Volo.Abp.OpenIddict.Authorizations;
-using Volo.Abp.OpenIddict.Scopes;
-using Volo.Abp.OpenIddict.Tokens;
 
 namespace Works.Dispatcher.Admin;
 

@@ -166,9 +166,9 @@ public class Work : AuditedAggregateRoot<Guid>
     public string? SafetyIssues { get; set; }
 
     /// <summary>
-    /// 1 when the status is CompleteOrder, otherwise 0, including when WorkStatus is null.
+    /// 1 when the status is Paid, otherwise 0, including when WorkStatus is null.
     /// </summary>
-    public int WorkPaid => this.WorkStatus?.WorkType == WorkType.CompleteOrder ? 1 : 0;
+    public int WorkPaid => this.WorkStatus?.WorkType == WorkType.Paid ? 1 : 0;
     public DateTime? AppointmentTime { get; set; }
     /// <summary>
     /// Null when WorkActualTime is null; the cast exposes Issued through the WorkTimeData type.

@@ -60,7 +60,7 @@ public class WorkPaidOrderCsvMapper : CsvMapping<Work>
 
 /// <summary>
 /// Service-order export: maps one spreadsheet row to a new work with contacts, times, one job item
-/// template and ServiceOrder status.
+/// template and Issued status.
 /// </summary>
 public class WorkServiceOrderCsvMapper : CsvMapping<Work>
 {
@@ -126,8 +126,8 @@ public class WorkServiceOrderCsvMapper : CsvMapping<Work>
             var locStr = (values.Tokens[27] ?? string.Empty).Replace("Location:", "").Replace(" ", "").Trim();
             if(!Enum.TryParse<Location>(locStr, out var location))
             {
-                // Unrecognised or empty locations default to HDY.
-                location = Location.HDY;
+                // Unrecognised or empty locations default to SelectLocation.
+                location = Location.SelectLocation;
             }
             entity.JobItemTemplate = new JobItemTemplate
             {
@@ -138,7 +138,7 @@ public class WorkServiceOrderCsvMapper : CsvMapping<Work>
             };
             entity.WorkStatus = new WorkStatus()
             {
-                WorkType = WorkType.ServiceOrder
+                WorkType = WorkType.Issued
             };
 
             return true;

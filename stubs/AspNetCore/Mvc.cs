@@ -1,0 +1,38 @@
+// Stand-in for Volo.Abp.AspNetCore.Mvc, its Razor Pages base and its form tag helper attributes
+// (not served here): page and controller bases with ObjectMapper and CurrentUser from the request's
+// services, and the TextArea attribute a page model carries.
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.RazorPages;
+using Microsoft.Extensions.DependencyInjection;
+using Volo.Abp.ObjectMapping;
+using Volo.Abp.Users;
+
+namespace Volo.Abp.AspNetCore.Mvc.UI.RazorPages
+{
+    public abstract class AbpPageModel : PageModel
+    {
+        protected IObjectMapper ObjectMapper => HttpContext.RequestServices.GetRequiredService<IObjectMapper>();
+
+        protected ICurrentUser CurrentUser => HttpContext.RequestServices.GetRequiredService<ICurrentUser>();
+    }
+}
+
+namespace Volo.Abp.AspNetCore.Mvc
+{
+    public abstract class AbpController : Controller
+    {
+        protected IObjectMapper ObjectMapper => HttpContext.RequestServices.GetRequiredService<IObjectMapper>();
+
+        protected ICurrentUser CurrentUser => HttpContext.RequestServices.GetRequiredService<ICurrentUser>();
+    }
+}
+
+namespace Volo.Abp.AspNetCore.Mvc.UI.Bootstrap.TagHelpers.Form
+{
+    /// <summary>Marks a string property to be edited in a multi-line text box of Rows rows.</summary>
+    [AttributeUsage(AttributeTargets.Property)]
+    public class TextArea : Attribute
+    {
+        public int Rows { get; set; }
+    }
+}
