@@ -12,10 +12,11 @@ public interface IObjectMapper
 }
 
 /// <summary>
-/// Members are mapped by name into the destination's public setters; read-only and computed
-/// members are passed over. A member whose type is the same on both sides is copied by reference
-/// (entities and their children stay the instances that EF Core tracks); other types are mapped
-/// member by member.
+/// Members are mapped by name into every destination member with a setter, protected ones too
+/// (an entity takes the DTO's Id); read-only and computed members are passed over, and a null
+/// source value is written as null. A member whose type is the same on both sides is copied by
+/// reference (entities and their children stay the instances EF Core tracks); other types are
+/// mapped member by member.
 /// </summary>
 [ExposeServices(typeof(IObjectMapper))]
 public class MapsterObjectMapper : IObjectMapper, ISingletonDependency
