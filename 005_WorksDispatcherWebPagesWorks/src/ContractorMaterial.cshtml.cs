@@ -105,7 +105,7 @@ public class ContractorMaterial : AbpPageModel
 
             // Every file is parsed before matching starts, so the service receives one combined
             // list from all uploaded files.
-            var (mismatched, matched, forcePaid) = await workAppService.GeneratePaymentList(payments);
+            var (matched, mismatched, forcePaid) = await workAppService.GeneratePaymentList(payments);
 
             var result = new PaymentResultDto {
                 Mismatched = mismatched,

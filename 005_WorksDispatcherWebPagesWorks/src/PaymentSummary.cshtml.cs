@@ -16,15 +16,20 @@ namespace Works.Dispatcher.Web.Pages.Works
         public PaymentSummary(IWorkAppService workAppService)
             => this.workAppService = workAppService;
 
-        public void OnGet()
-        {
+        [BindProperty(SupportsGet = true)]
+        public GetWorkInvoiceListDto Input { get; set; } = new();
 
+        public PagedResultDto<WorkInvoiceDto> Invoices { get; set; }
+
+        public async Task OnGetAsync()
+        {
+            Invoices = await workAppService.GetWorkInvoiceListAsync(Input);
         }
 
         public async Task<IActionResult> OnPostBatchPaymentAsync(string checkedInvoices)
         {
 
-            // Expects a comma-separated list of work ids; Guid.Parse throws on any blank or
+            // Expects a comma-separated list of work invoice ids; Guid.Parse throws on any blank or
             // malformed entry, including a trailing comma, and a null string fails on Split.
             var workids = checkedInvoices.Split(",").Select(Guid.Parse);
             var result = await workAppService.GetBatchInvoiceAsync(workids);

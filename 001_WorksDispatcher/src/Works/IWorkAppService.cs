@@ -24,9 +24,10 @@ namespace Works.Dispatcher.Works
         Task<JobType?> FindJobType(string typeCode);
 
         /// <summary>
-        /// Each file comes back as a name, size and id tuple, with the size as a string.
+        /// Each file comes back as its stored name, the work's order id and its ship-to address,
+        /// which name the zip.
         /// </summary>
-        Task<IEnumerable<(string Name, string Size, string Id)>> GetFileNames(string workId, string target);
+        Task<IEnumerable<(string FileName, string WorkKey, string? ShipTo)>> GetFileNames(string workId, string target);
 
         Task BatchComplete(IEnumerable<Guid> ids);
 
@@ -38,11 +39,13 @@ namespace Works.Dispatcher.Works
 
         Task<IEnumerable<JobTypeItem>> LookupCode(string code);
 
-        Task<(IEnumerable<ExportedJobCode> jobTypeCodes, string workId)> GetNonImportedJobs(string workId);
-        Task<IEnumerable<(string Name, string Size, string Id)>> GetFileNamesByGroupKey(string workId,
+        Task<(IEnumerable<ExportedJobCode> jobTypeCodes, string orderId)> GetNonImportedJobs(string workId);
+        Task<IEnumerable<(string FileName, string WorkKey, string? ShipTo)>> GetFileNamesByGroupKey(string workId,
             string groupKey);
 
         Task<WorkInvoiceDto?> GetInvoiceAsync(Guid id);
+
+        Task<PagedResultDto<WorkInvoiceDto>> GetWorkInvoiceListAsync(GetWorkInvoiceListDto input);
 
         Task<ICollection<JobItem>> FindJobs(IEnumerable<Guid> jobIds);
 
@@ -55,12 +58,12 @@ namespace Works.Dispatcher.Works
         Task<ICollection<WorkInvoiceDto>> FindWorkInvoiceDtos(List<Guid> workInvoiceIds);
         Task BatchPaidByWorkId(IEnumerable<string> ids);
         /// <summary>
-        /// The tuple carries the work invoice ids together with the job ids that are paid under the
-        /// given id.
+        /// The tuple carries the ids of the materials paid with the batch together with the work
+        /// invoice ids that are bound to the batch of the given id.
         /// </summary>
         Task PayWorkInvoices(Guid id,
-            (List<Guid> workInvoiceIds,
-                IEnumerable<Guid> jobIds) info);
+            (List<Guid> materialIds,
+                IEnumerable<Guid> workInvoiceIds) info);
 
         Task<ContractorMaterialsDto?> GetMaterialDetailAsync(Guid id);
         Task<bool> SaveContractorMaterials(IEnumerable<ContractorMaterialDto> dtos);

@@ -84,23 +84,23 @@ namespace Works.Dispatcher.EntityFrameworkCore
                 b.Property(x => x.OrderId).IsRequired();
                 // Each one-to-one puts the foreign key on the dependent type, so every such row
                 // points back to exactly one Work through its WorkId column.
-                b.HasOne<WorkRequester>().WithOne().HasForeignKey<WorkRequester>(x => x.WorkRequesterWorkId);
-                b.HasOne<WorkStatus>().WithOne().HasForeignKey<WorkStatus>(x => x.WorkStatusWorkId);
-                b.HasOne<WorkDueNext>().WithOne().HasForeignKey<WorkDueNext>(x => x.WorkDueNextWorkId);
-                b.HasOne<WorkLocation>().WithOne().HasForeignKey<WorkLocation>(x => x.WorkLocationWorkId);
-                b.HasOne<WorkContactor>().WithOne().HasForeignKey<WorkContactor>(x => x.WorkContactorWorkId);
-                b.HasOne<WorkHandler>().WithOne().HasForeignKey<WorkHandler>(x => x.WorkHandlerWorkId);
-                b.HasOne<JobDetail>().WithOne().HasForeignKey<JobDetail>(x => x.JobDetailWorkId);
-                b.HasOne<WorkActualTime>().WithOne().HasForeignKey<WorkActualTime>(x => x.WorkActualTimeWorkId);
-                b.HasOne<WorkTargetTime>().WithOne().HasForeignKey<WorkTargetTime>(x => x.WorkTargetTimeWorkId);
+                b.HasOne(x => x.WorkRequester).WithOne().HasForeignKey<WorkRequester>(x => x.WorkRequesterWorkId);
+                b.HasOne(x => x.WorkStatus).WithOne().HasForeignKey<WorkStatus>(x => x.WorkStatusWorkId);
+                b.HasOne(x => x.WorkDueNext).WithOne().HasForeignKey<WorkDueNext>(x => x.WorkDueNextWorkId);
+                b.HasOne(x => x.WorkLocation).WithOne().HasForeignKey<WorkLocation>(x => x.WorkLocationWorkId);
+                b.HasOne(x => x.WorkContactor).WithOne().HasForeignKey<WorkContactor>(x => x.WorkContactorWorkId);
+                b.HasOne(x => x.WorkHandler).WithOne().HasForeignKey<WorkHandler>(x => x.WorkHandlerWorkId);
+                b.HasOne(x => x.JobItemList).WithOne().HasForeignKey<JobDetail>(x => x.JobDetailWorkId);
+                b.HasOne(x => x.WorkActualTime).WithOne().HasForeignKey<WorkActualTime>(x => x.WorkActualTimeWorkId);
+                b.HasOne(x => x.WorkTargetTime).WithOne().HasForeignKey<WorkTargetTime>(x => x.WorkTargetTimeWorkId);
 
                 // The explicit constraint names keep the foreign key names stable in migrations no
                 // matter what the convention would generate.
-                b.HasMany<WorkInvoice>().WithOne().HasForeignKey(x => x.WorkInvoiceWorkId).HasConstraintName("WorkInvoiceWorkId");
-                b.HasMany<WorkComment>().WithOne().HasForeignKey(x => x.WorkCommentWorkId).HasConstraintName("WorkCommentWorkId");
-                b.HasMany<WorkOperation>().WithOne().HasForeignKey(x => x.WorkOperationWorkId).HasConstraintName("WorkOperationWorkId");
-                b.HasMany<WorkImage>().WithOne().HasForeignKey(x => x.WorkImageWorkId).HasConstraintName("WorkImageWorkId");
-                b.HasMany<WorkAttachment>().WithOne().HasForeignKey(x => x.WorkAttachmentWorkId).HasConstraintName("WorkAttachmentWorkId");
+                b.HasMany(x => x.WorkInvoices).WithOne().HasForeignKey(x => x.WorkInvoiceWorkId).HasConstraintName("WorkInvoiceWorkId");
+                b.HasMany(x => x.WorkComments).WithOne().HasForeignKey(x => x.WorkCommentWorkId).HasConstraintName("WorkCommentWorkId");
+                b.HasMany(x => x.WorkOperations).WithOne().HasForeignKey(x => x.WorkOperationWorkId).HasConstraintName("WorkOperationWorkId");
+                b.HasMany(x => x.WorkImages).WithOne().HasForeignKey(x => x.WorkImageWorkId).HasConstraintName("WorkImageWorkId");
+                b.HasMany(x => x.WorkAttachments).WithOne().HasForeignKey(x => x.WorkAttachmentWorkId).HasConstraintName("WorkAttachmentWorkId");
             });
 
             builder.Entity<Priority>(b =>
