@@ -14,6 +14,8 @@ namespace Volo.Abp.AspNetCore.Mvc.UI.RazorPages
         protected IObjectMapper ObjectMapper => HttpContext.RequestServices.GetRequiredService<IObjectMapper>();
 
         protected ICurrentUser CurrentUser => HttpContext.RequestServices.GetRequiredService<ICurrentUser>();
+
+        protected NoContentResult NoContent() => new();
     }
 }
 
