@@ -10,13 +10,8 @@ using Volo.Abp.Application.Dtos;
 using Volo.Abp.AspNetCore.Mvc.UI.RazorPages;
 using Volo.Abp.ObjectMapping;
 using Volo.Abp.Users;
-using Works.Dispatcher.BusinessCustomers;
-using Works.Dispatcher.Cities;
 using Works.Dispatcher.Contractors;
-using Works.Dispatcher.CustomerMaterials;
 using Works.Dispatcher.Localization;
-using Works.Dispatcher.Orders;
-using Works.Dispatcher.Shared;
 using Works.Dispatcher.Works;
 
 namespace Works.Dispatcher.Web.Pages.Works

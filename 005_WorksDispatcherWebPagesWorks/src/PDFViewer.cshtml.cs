@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Mvc.RazorPages;
 using Volo.Abp.AspNetCore.Mvc.UI.RazorPages;
 using Microsoft.AspNetCore.Mvc;
-using Volo.Abp.TenantManagement.Web.Pages.TenantManagement.Tenants;
 using System.Net.NetworkInformation;
 using Works.Dispatcher.Works;
 using TinyCsvParser;

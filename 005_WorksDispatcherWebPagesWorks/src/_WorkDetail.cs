@@ -178,7 +178,7 @@ namespace Works.Dispatcher.Web.Pages.Works
                 {
                     DataId = Guid.NewGuid(),
                     WorkId = Work.Id,
-                    WorkType = WorkType.Active
+                    WorkType = WorkType.Issued
                 };
 
                 workDto.WorkContent = Work.Job;
@@ -257,7 +257,7 @@ namespace Works.Dispatcher.Web.Pages.Works
             public bool IsNew { get; set; }
 
             public bool IsArchived =>
-                WorkStatus?.WorkType is WorkType.Complete or WorkType.Cancel;
+                WorkStatus?.WorkType is WorkType.Completed or WorkType.Cancel;
 
             public static WorkDetailViewModel New => new WorkDetailViewModel() { Id = Guid.NewGuid(), IsNew = true };
             public ICollection<WorkComment> WorkComments { get; set; } = new List<WorkComment>();

@@ -39,7 +39,7 @@ public partial class WorkAppService
     public async Task<ICollection<JobItem>> FindJobs(IEnumerable<Guid> jobIds)
     {
         var ids = jobIds?.ToList() ?? [];
-        return await (await _jobItemRepository.WithDetailsAsync(x => x.Type)).Where(x => ids.Contains(x.Id)).ToListAsync();
+        return await (await _jobItemRepository.WithDetailsAsync(x => x.Type, x => x.JobLocation!)).Where(x => ids.Contains(x.Id)).ToListAsync();
     }
 
     public async Task<BatchInvoiceDto> GetBatchInvoiceAsync(IEnumerable<Guid> checkedInvoices)

@@ -100,7 +100,7 @@ public partial class WorkAppService : ApplicationService, IWorkAppService
 
     /// <summary>
     /// Filters: text (order id, address, content, contacts), priority code ("All" or empty for any),
-    /// Urgency n &gt; 0 for works due within n days (overdue included), Paid 1 paid, 2 unpaid, 3 archived
+    /// Urgency n &gt; 0 for works due within n days (overdue included), Paid 0 the works not archived, 1 paid, 2 unpaid, 3 archived
     /// (completed, cancelled or paid), creation date range (DateTime.MinValue leaves a side open).
     /// Sorting names WorkDto's members; the default is the newest first.
     /// </summary>
@@ -119,6 +119,7 @@ public partial class WorkAppService : ApplicationService, IWorkAppService
             .WhereIf(input.Urgency > 0, x => x.WorkDueNext.CompletingDate != null && x.WorkDueNext.CompletingDate < dueBefore)
             .WhereIf(input.Paid == 1, x => x.WorkStatus.WorkType == WorkType.Paid)
             .WhereIf(input.Paid == 2, x => x.WorkStatus == null || x.WorkStatus.WorkType != WorkType.Paid)
+            .WhereIf(input.Paid == 0, x => x.WorkStatus == null || !ArchivedTypes.Contains(x.WorkStatus.WorkType))
             .WhereIf(input.Paid == 3, x => ArchivedTypes.Contains(x.WorkStatus.WorkType))
             .WhereIf(input.StartDate != DateTime.MinValue, x => x.CreationTime >= input.StartDate)
             .WhereIf(input.EndDate != DateTime.MinValue, x => x.CreationTime < input.EndDate.Date.AddDays(1))
