@@ -1,5 +1,4 @@
 using Microsoft.AspNetCore.Authentication.Cookies;
-using Microsoft.Extensions.DependencyInjection;
 using Volo.Abp.Modularity;
 using Works.Dispatcher.Controllers;
 using Works.Dispatcher.EntityFrameworkCore;
@@ -18,7 +17,6 @@ public class DispatcherWebModule : AbpModule
     /// </summary>
     public override void ConfigureServices(ServiceConfigurationContext context)
     {
-        context.Services.AddHttpContextAccessor();
         context.Services.AddRazorPages(options => options.Conventions.AuthorizeFolder("/Works"));
         context.Services.AddControllersWithViews()
             .AddApplicationPart(typeof(FileController).Assembly);

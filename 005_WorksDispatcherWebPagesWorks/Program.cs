@@ -1,4 +1,3 @@
-using Volo.Abp;
 using Works.Dispatcher.Web;
 
 var builder = WebApplication.CreateBuilder(args);

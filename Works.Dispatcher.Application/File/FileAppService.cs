@@ -10,10 +10,9 @@ public class FileAppService : ApplicationService, IFileAppService
 {
     private readonly IBlobContainer _blobContainer;
 
-    public FileAppService(IBlobContainer blobContainer, IServiceProvider serviceProvider)
+    public FileAppService(IBlobContainer blobContainer)
     {
         _blobContainer = blobContainer;
-        ServiceProvider = serviceProvider;
     }
 
     public Task SaveBlobAsync(SaveBlobInputDto input) =>

@@ -59,7 +59,8 @@ public partial class WorkAppService
     public async Task<ICollection<WorkInvoiceDto>> FindWorkInvoiceDtos(List<Guid> workInvoiceIds)
     {
         var ids = workInvoiceIds ?? [];
-        return await ToInvoiceDtosAsync(await _workInvoiceRepository.GetListAsync(x => ids.Contains(x.Id)));
+        return await ToInvoiceDtosAsync((await _workInvoiceRepository.GetListAsync(x => ids.Contains(x.Id)))
+            .OrderBy(x => x.InvoiceNumber).ToList());
     }
 
     public async Task PayWorkInvoices(Guid id, (List<Guid> materialIds, IEnumerable<Guid> workInvoiceIds) info)
@@ -221,7 +222,7 @@ public partial class WorkAppService
     }
 
     /// <summary>
-    /// Maps the invoices in number order, each with its batch's number and, as the batch page
+    /// Maps the invoices in their order, each with its batch's number and, as the batch page
     /// sums them, its contractor price plus 15 %.
     /// </summary>
     private async Task<List<WorkInvoiceDto>> ToInvoiceDtosAsync(List<WorkInvoice> invoices)
@@ -229,7 +230,7 @@ public partial class WorkAppService
         var batchIds = invoices.Where(x => x.BatchInvoiceId != null).Select(x => x.BatchInvoiceId!.Value).Distinct().ToList();
         var batches = (await _batchInvoiceRepository.GetListAsync(x => batchIds.Contains(x.Id)))
             .ToDictionary(x => x.Id, x => x.InvoiceNumber);
-        return invoices.OrderBy(x => x.InvoiceNumber).Select(x =>
+        return invoices.Select(x =>
         {
             var dto = ObjectMapper.Map<WorkInvoice, WorkInvoiceDto>(x);
             dto.Sum = x.ContractorPrice * 1.15M;

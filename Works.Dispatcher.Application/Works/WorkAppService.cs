@@ -413,7 +413,7 @@ public partial class WorkAppService : ApplicationService, IWorkAppService
     /// <summary>
     /// The job items that were not imported (added later or by hand) and the work's order id.
     /// </summary>
-    public async Task<(IEnumerable<ExportedJobCode> jobTypeCodes, string orderId)> GetNonImportedJobs(string workId)
+    public async Task<(IEnumerable<ExportedJobCode> jobTypeCodes, string workId)> GetNonImportedJobs(string workId)
     {
         var work = Guid.TryParse(workId, out var id) ? await FindWorkAsync(id) : null;
         var codes = work?.JobItemList?.JobItems.Where(x => !x.IsOriginal && x.Source != "Imported")

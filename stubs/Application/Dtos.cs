@@ -11,8 +11,6 @@ public class AuditedEntityDto<TKey> : EntityDto<TKey>
 {
     public DateTime CreationTime { get; set; }
     public Guid? CreatorId { get; set; }
-    public DateTime? LastModificationTime { get; set; }
-    public Guid? LastModifierId { get; set; }
 }
 
 public class PagedAndSortedResultRequestDto
@@ -24,9 +22,7 @@ public class PagedAndSortedResultRequestDto
 
 public class ListResultDto<T>
 {
-    public IReadOnlyList<T> Items { get; set; } = Array.Empty<T>();
-
-    public ListResultDto() { }
+    public IReadOnlyList<T> Items { get; set; }
 
     public ListResultDto(IReadOnlyList<T> items) => Items = items;
 }
@@ -34,8 +30,6 @@ public class ListResultDto<T>
 public class PagedResultDto<T> : ListResultDto<T>
 {
     public long TotalCount { get; set; }
-
-    public PagedResultDto() { }
 
     public PagedResultDto(long totalCount, IReadOnlyList<T> items) : base(items) => TotalCount = totalCount;
 }

@@ -1,6 +1,6 @@
 // Stand-in for Volo.Abp.AspNetCore.Mvc, its Razor Pages base and its form tag helper attributes
-// (not served here): page and controller bases with ObjectMapper and CurrentUser from the request's
-// services, and the TextArea attribute a page model carries.
+// (not served here): the page base with ObjectMapper and CurrentUser from the request's services,
+// the controller base, and the TextArea attribute a page model carries.
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.RazorPages;
 using Microsoft.Extensions.DependencyInjection;
@@ -23,9 +23,6 @@ namespace Volo.Abp.AspNetCore.Mvc
 {
     public abstract class AbpController : Controller
     {
-        protected IObjectMapper ObjectMapper => HttpContext.RequestServices.GetRequiredService<IObjectMapper>();
-
-        protected ICurrentUser CurrentUser => HttpContext.RequestServices.GetRequiredService<ICurrentUser>();
     }
 }
 

@@ -1,7 +1,6 @@
 // Stand-in for Volo.Abp.BlobStoring and its database provider (not served here): one container
 // that keeps named blobs in a database table, mapped by builder.ConfigureBlobStoring().
 using Microsoft.EntityFrameworkCore;
-using Volo.Abp.BlobStoring.Database;
 using Volo.Abp.DependencyInjection;
 using Volo.Abp.Domain.Entities;
 using Volo.Abp.Domain.Repositories;
@@ -70,7 +69,6 @@ namespace Volo.Abp.BlobStoring.Database.EntityFrameworkCore
         {
             builder.Entity<DatabaseBlob>(b =>
             {
-                b.ToTable("AbpDatabaseBlobs");
                 b.HasIndex(x => x.Name).IsUnique();
                 b.Property(x => x.Name).IsRequired();
             });

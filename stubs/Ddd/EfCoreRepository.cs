@@ -88,15 +88,6 @@ public class EfCoreRepository<TDbContext, TEntity, TKey> : IRepository<TEntity, 
         return entity;
     }
 
-    public async Task DeleteAsync(TKey id, bool autoSave = false)
-    {
-        var entity = await FindAsync(id, includeDetails: false);
-        if (entity != null)
-        {
-            await DeleteAsync(entity, autoSave);
-        }
-    }
-
     public async Task DeleteAsync(TEntity entity, bool autoSave = false)
     {
         var dbContext = await GetDbContextAsync();

@@ -1,5 +1,5 @@
 // Stand-in for Volo.Abp.Domain.Entities and Volo.Abp.Domain.Entities.Auditing (not served here):
-// entity bases with a virtual Id and the audit properties; AbpDbContext stamps the creation ones.
+// entity bases with a virtual Id and the creation audit properties, which AbpDbContext stamps.
 namespace Volo.Abp.Domain.Entities
 {
     public abstract class Entity<TKey>
@@ -25,14 +25,9 @@ namespace Volo.Abp.Domain.Entities.Auditing
     {
         public DateTime CreationTime { get; set; }
         public Guid? CreatorId { get; set; }
-        public DateTime? LastModificationTime { get; set; }
-        public Guid? LastModifierId { get; set; }
     }
 
     public abstract class FullAuditedAggregateRoot<TKey> : AuditedAggregateRoot<TKey>
     {
-        public bool IsDeleted { get; set; }
-        public Guid? DeleterId { get; set; }
-        public DateTime? DeletionTime { get; set; }
     }
 }

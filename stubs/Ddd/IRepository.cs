@@ -23,6 +23,5 @@ public interface IRepository<TEntity, TKey> where TEntity : class
     Task<TEntity> InsertAsync(TEntity entity, bool autoSave = false);
     Task InsertManyAsync(IEnumerable<TEntity> entities, bool autoSave = false);
     Task<TEntity> UpdateAsync(TEntity entity, bool autoSave = false);
-    Task DeleteAsync(TKey id, bool autoSave = false);
     Task DeleteAsync(TEntity entity, bool autoSave = false);
 }

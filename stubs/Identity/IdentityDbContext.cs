@@ -38,10 +38,6 @@ public static class IdentityDbContextModelBuilderExtensions
             b.HasKey(r => new { r.UserId, r.RoleId });
             b.HasOne<IdentityRole>().WithMany().HasForeignKey(r => r.RoleId).IsRequired();
         });
-        builder.Entity<IdentityClaimType>().ToTable("AbpClaimTypes");
         builder.Entity<OrganizationUnit>().ToTable("AbpOrganizationUnits");
-        builder.Entity<IdentitySecurityLog>().ToTable("AbpSecurityLogs");
-        builder.Entity<IdentityLinkUser>().ToTable("AbpLinkUsers");
-        builder.Entity<IdentityUserDelegation>().ToTable("AbpUserDelegations");
     }
 }

@@ -10,7 +10,6 @@ public class IdentityUser : FullAuditedAggregateRoot<Guid>
     public string UserName { get; protected internal set; }
     public string NormalizedUserName { get; protected internal set; }
     public string Email { get; protected internal set; }
-    public string NormalizedEmail { get; protected internal set; }
     public string? PasswordHash { get; protected internal set; }
     public bool ShouldChangePasswordOnNextLogin { get; protected set; }
     public ICollection<IdentityUserRole> Roles { get; protected set; } = new List<IdentityUserRole>();
@@ -23,7 +22,6 @@ public class IdentityUser : FullAuditedAggregateRoot<Guid>
         UserName = userName;
         NormalizedUserName = userName.ToUpperInvariant();
         Email = email;
-        NormalizedEmail = email.ToUpperInvariant();
     }
 
     public void AddRole(Guid roleId)

@@ -18,7 +18,7 @@ namespace Volo.Abp.Authorization.Permissions
 {
     public interface IPermissionDefinitionContext
     {
-        PermissionGroupDefinition AddGroup(string name, LocalizableString? displayName = null);
+        PermissionGroupDefinition AddGroup(string name);
     }
 
     public abstract class PermissionDefinitionProvider
@@ -29,13 +29,11 @@ namespace Volo.Abp.Authorization.Permissions
     public class PermissionGroupDefinition
     {
         public string Name { get; }
-        public LocalizableString? DisplayName { get; }
         public List<PermissionDefinition> Permissions { get; } = new();
 
-        public PermissionGroupDefinition(string name, LocalizableString? displayName = null)
+        public PermissionGroupDefinition(string name)
         {
             Name = name;
-            DisplayName = displayName;
         }
 
         public PermissionDefinition AddPermission(string name, LocalizableString? displayName = null)

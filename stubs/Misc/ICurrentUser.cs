@@ -4,9 +4,7 @@ namespace Volo.Abp.Users;
 
 public interface ICurrentUser
 {
-    bool IsAuthenticated { get; }
     Guid? Id { get; }
     string? UserName { get; }
-    string[] Roles { get; }
     bool IsInRole(string roleName);
 }

@@ -7,8 +7,6 @@ namespace Volo.Abp.Uow
 {
     public enum UnitOfWorkTransactionBehavior
     {
-        Auto,
-        Enabled,
         Disabled
     }
 

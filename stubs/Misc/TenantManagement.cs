@@ -3,20 +3,17 @@
 // dispatcher runs single-tenant, so nothing reads them.
 using Microsoft.EntityFrameworkCore;
 using Volo.Abp.Domain.Entities;
-using Volo.Abp.TenantManagement;
 
 namespace Volo.Abp.TenantManagement
 {
     public class Tenant : AggregateRoot<Guid>
     {
-        public string Name { get; set; }
     }
 
     public class TenantConnectionString
     {
         public Guid TenantId { get; set; }
         public string Name { get; set; }
-        public string Value { get; set; }
     }
 }
 
@@ -34,12 +31,10 @@ namespace Volo.Abp.TenantManagement.EntityFrameworkCore
         {
             builder.Entity<Tenant>(b =>
             {
-                b.ToTable("AbpTenants");
                 b.HasMany<TenantConnectionString>().WithOne().HasForeignKey(c => c.TenantId);
             });
             builder.Entity<TenantConnectionString>(b =>
             {
-                b.ToTable("AbpTenantConnectionStrings");
                 b.HasKey(c => new { c.TenantId, c.Name });
             });
         }

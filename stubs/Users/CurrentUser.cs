@@ -50,7 +50,7 @@ namespace Volo.Abp.Users
     /// <summary>
     /// Claims read: NameIdentifier is the user id, Name the user name, each Role a role name.
     /// </summary>
-    [ExposeServices(typeof(ICurrentUser), typeof(CurrentUser))]
+    [ExposeServices(typeof(ICurrentUser))]
     public class CurrentUser : ICurrentUser, ITransientDependency
     {
         private readonly ICurrentPrincipalAccessor _principalAccessor;
@@ -59,14 +59,10 @@ namespace Volo.Abp.Users
 
         private ClaimsPrincipal Principal => _principalAccessor.Principal;
 
-        public bool IsAuthenticated => Id.HasValue;
-
         public Guid? Id => Guid.TryParse(Principal.FindFirst(ClaimTypes.NameIdentifier)?.Value, out var id) ? id : null;
 
         public string? UserName => Principal.FindFirst(ClaimTypes.Name)?.Value;
 
-        public string[] Roles => Principal.FindAll(ClaimTypes.Role).Select(c => c.Value).Distinct().ToArray();
-
-        public bool IsInRole(string roleName) => Roles.Contains(roleName);
+        public bool IsInRole(string roleName) => Principal.FindAll(ClaimTypes.Role).Any(c => c.Value == roleName);
     }
 }

@@ -39,7 +39,7 @@ namespace Works.Dispatcher.Works
 
         Task<IEnumerable<JobTypeItem>> LookupCode(string code);
 
-        Task<(IEnumerable<ExportedJobCode> jobTypeCodes, string orderId)> GetNonImportedJobs(string workId);
+        Task<(IEnumerable<ExportedJobCode> jobTypeCodes, string workId)> GetNonImportedJobs(string workId);
         Task<IEnumerable<(string FileName, string WorkKey, string? ShipTo)>> GetFileNamesByGroupKey(string workId,
             string groupKey);
 

@@ -1,4 +1,3 @@
-using System;
 using Volo.Abp.Domain.Repositories;
 using Works.Dispatcher.Works.Jobs;
 
