@@ -31,6 +31,8 @@ public class DbMigratorTests(DispatcherFixture fixture)
         Assert.Contains("PHW", roles);
         Assert.Equal(new[] { "ADMIN", "TESTCONTRACTOR1", "TESTCONTRACTOR2", "TESTCONTRACTOR3", "TESTCONTRACTOR4", "TESTCONTRACTOR5" },
             await db.Users.Select(u => u.NormalizedUserName).OrderBy(x => x).ToListAsync());
+        Assert.All(await db.Users.Where(u => u.NormalizedUserName != "ADMIN").ToListAsync(),
+            u => Assert.True(u.ShouldChangePasswordOnNextLogin));
         Assert.Equal(await db.Set<Works.Jobs.JobType>().CountAsync(), await db.Works.CountAsync(x => x.WorkContent!.StartsWith("Test ")));
 
         var before = await CountsAsync();

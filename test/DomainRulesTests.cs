@@ -25,6 +25,8 @@ public class DomainRulesTests
         Assert.Equal("red", Info(Dto(WorkType.Issued, 10, -2), "Color"));
         Assert.Equal("orange", Info(Dto(WorkType.Issued, 2, 8), "Color"));
         Assert.Equal("white", Info(Dto(WorkType.Issued, 8, 2), "Color"));
+        Assert.Equal("white", Info(Dto(WorkType.Issued, 0, 0), "Color"));
+        Assert.Equal("white", Info(new WorkDto { WorkDueNext = new WorkDueNext { CompletingDate = DateTime.Now.AddDays(3) } }, "Color"));
     }
 
     [Fact]

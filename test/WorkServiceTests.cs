@@ -1,7 +1,9 @@
 using Microsoft.Extensions.DependencyInjection;
 using Volo.Abp.ObjectMapping;
 using Volo.Abp.Users;
+using Works.Dispatcher.Contractors;
 using Works.Dispatcher.File;
+using Works.Dispatcher.Job;
 using Works.Dispatcher.Works;
 using Works.Dispatcher.Works.Jobs;
 using Xunit;
@@ -283,6 +285,18 @@ public class WorkServiceTests(DispatcherFixture fixture)
         Assert.Contains("TestContractor1", creators);
         var contractors = (await fixture.Service(s => s.GetContractorLookupAsync())).Items;
         Assert.Contains(contractors, x => x.NormalizedUserName == "TESTCONTRACTOR1" && x.RoleNames!.Contains("@CONTRACTOR"));
+        var (byCode, byName, jobType, fragment) = await fixture.AsUser("admin", async sp =>
+        {
+            var repository = sp.GetRequiredService<IContractorRepository>();
+            var jobTypes = sp.GetRequiredService<IJobTypeRepository>();
+            return ((await repository.FindByCodeAsync("PLB")).Select(x => x.UserName).ToList(),
+                (await repository.FindByNameAsync("contractor2")).Select(x => x.UserName).ToList(),
+                (await jobTypes.FindByCodeAsync("pwc002"))?.Code, await jobTypes.FindByCodeAsync("PWC"));
+        });
+        Assert.Contains("TestContractor1", byCode);
+        Assert.Equal(["TestContractor2"], byName);
+        Assert.Equal("PWC002", jobType);
+        Assert.Null(fragment);
 
         var order = TestWorks.NewOrderId("DEL");
         var work = await fixture.ImportAsync(order, "PLN", 5, ("PHW001", 1));

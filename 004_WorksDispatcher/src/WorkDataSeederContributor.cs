@@ -7,6 +7,7 @@ using Works.Dispatcher.Works;
 using Works.Dispatcher.Works.Jobs;
 using Works.Dispatcher.Works.Misc;
 using Microsoft.AspNetCore.Identity;
+using Microsoft.Extensions.Configuration;
 using Volo.Abp.Data;
 using Volo.Abp.DependencyInjection;
 using Volo.Abp.Domain.Repositories;
@@ -30,6 +31,7 @@ public class WorkDataSeederContributor : IDataSeedContributor, ITransientDepende
 	private readonly IdentityUserStore _userStore;
 	private readonly IdentityRoleStore _roleStore;
 	private readonly IPasswordHasher<IdentityUser> _passwordHasher;
+	private readonly IConfiguration _configuration;
 
 	private readonly List<Contact> _testJobContacts;
 	private readonly List<JobItemTemplate> _testJobItems;
@@ -44,7 +46,8 @@ public class WorkDataSeederContributor : IDataSeedContributor, ITransientDepende
 		IdentityUserStore userStore,
 		IdentityRoleStore roleStore,
 		IPasswordHasher<IdentityUser> passwordHasher,
-		IRepository<Priority, Guid> priorityRepository
+		IRepository<Priority, Guid> priorityRepository,
+		IConfiguration configuration
 	)
 	{
 		_workRepository = workRepository;
@@ -54,6 +57,7 @@ public class WorkDataSeederContributor : IDataSeedContributor, ITransientDepende
 		_roleStore = roleStore;
 		_passwordHasher = passwordHasher;
 		_priorityRepository = priorityRepository;
+		_configuration = configuration;
 
 		// Shared sample children. Each work order gets its own copies through FromTemplate or
 		// FromData, not these instances.
@@ -130,9 +134,6 @@ public class WorkDataSeederContributor : IDataSeedContributor, ITransientDepende
 				// Stamps every imported job type with the current year.
 				result.ForEach(r => r.Year = now.Year);
 				await _jobTypeRepository.InsertManyAsync(result, autoSave: true);
-				// Roles are created only right after a successful import, because they come from
-				// the job types' RootCode values.
-				await InitJobRoles();
 			}
 			catch (Exception e)
 			{
@@ -141,6 +142,10 @@ public class WorkDataSeederContributor : IDataSeedContributor, ITransientDepende
 				Console.WriteLine(e);
 			}
 		}
+
+		// Roles come from the job types' RootCode values. Runs on every seeding pass, so roles
+		// that a failed pass left out are made by the next one.
+		await InitJobRoles();
 
 		// Runs on every seeding pass. The test users themselves are added only when the contractor
 		// role does not exist yet.
@@ -195,9 +200,9 @@ public class WorkDataSeederContributor : IDataSeedContributor, ITransientDepende
 		var followUpTarget = now.AddDays(-2);
 		var cancelledTarget = now.AddDays(-1);
 
-		// The loop needs contractors and priorities to be non-empty. With zero of either, the
-		// modulo throws DivideByZeroException.
-		if (await _workRepository.GetCountAsync() <= 0)
+		// The loop needs contractors and priorities to be non-empty. While either is missing, the
+		// sample works wait for a later seeding pass.
+		if (await _workRepository.GetCountAsync() <= 0 && count > 0 && await _priorityRepository.GetCountAsync() > 0)
 		{
 			var jobTypes = await _jobTypeRepository.GetListAsync();
 			var priorities = await _priorityRepository.GetListAsync();
@@ -317,7 +322,10 @@ public class WorkDataSeederContributor : IDataSeedContributor, ITransientDepende
 			var admin = await _userStore.FindByNameAsync("ADMIN");
 			admin.AddRole(contractorRole.Id);
 			await _userStore.UpdateAsync(admin);
-			for (var i = 0; i < 5; i++)
+			// The test contractors are made only where setting TestContractorPassword gives their
+			// password.
+			var password = _configuration["TestContractorPassword"];
+			for (var i = 0; !string.IsNullOrEmpty(password) && i < 5; i++)
 			{
 				var index = i + 1;
 				var contractor = new IdentityUser(
@@ -325,15 +333,14 @@ public class WorkDataSeederContributor : IDataSeedContributor, ITransientDepende
 					$"TestContractor{index}",
 					$"test_contractor{index}@test.com"
 				);
-				// Test contractors can sign in with the seeded password without being forced to
-				// change it.
-				contractor.SetShouldChangePasswordOnNextLogin(false);
+				// Test contractors are flagged to change the seeded password at their first login.
+				contractor.SetShouldChangePasswordOnNextLogin(true);
 				contractor.AddRole(contractorRole.Id);
 				// The hash is set on the entity before CreateAsync, so it is stored when the user
 				// is inserted.
 				await _userStore.SetPasswordHashAsync(
 					contractor,
-					_passwordHasher.HashPassword(contractor, "12345")
+					_passwordHasher.HashPassword(contractor, password)
 				);
 				await _userStore.CreateAsync(
 					contractor

@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using CsvHelper;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.Extensions.Logging;
 using Volo.Abp.AspNetCore.Mvc.UI.RazorPages;
 using Works.Dispatcher.Works;
 using Works.Dispatcher.Web.Utils;
@@ -117,8 +118,9 @@ public class ContractorMaterial : AbpPageModel
         }
         catch (Exception ex)
         {
-            // Any failure, whether in parsing or in matching, returns the plain JSON string
-            // "Error" instead of a result object.
+            // Any failure, whether in parsing or in matching, is logged with its cause and returns
+            // the plain JSON string "Error" instead of a result object.
+            Logger.LogError(ex, "Payment CSV upload failed");
             return new JsonResult("Error");
         }
     }

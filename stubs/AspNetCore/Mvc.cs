@@ -1,9 +1,10 @@
 // Stand-in for Volo.Abp.AspNetCore.Mvc, its Razor Pages base and its form tag helper attributes
-// (not served here): the page base with ObjectMapper and CurrentUser from the request's services,
+// (not served here): the page base with ObjectMapper, CurrentUser and Logger from the request's services,
 // the controller base, and the TextArea attribute a page model carries.
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.RazorPages;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Logging;
 using Volo.Abp.ObjectMapping;
 using Volo.Abp.Users;
 
@@ -14,6 +15,8 @@ namespace Volo.Abp.AspNetCore.Mvc.UI.RazorPages
         protected IObjectMapper ObjectMapper => HttpContext.RequestServices.GetRequiredService<IObjectMapper>();
 
         protected ICurrentUser CurrentUser => HttpContext.RequestServices.GetRequiredService<ICurrentUser>();
+
+        protected ILogger Logger => HttpContext.RequestServices.GetRequiredService<ILoggerFactory>().CreateLogger(GetType().FullName!);
 
         protected NoContentResult NoContent() => new();
     }

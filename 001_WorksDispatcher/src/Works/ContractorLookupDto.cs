@@ -20,7 +20,7 @@ public class ContractorLookupDto : EntityDto<Guid>
     /// The comparison is case-sensitive, so only exactly "CONTRACTOR" and "admin" are dropped.
     /// </summary>
     public IEnumerable<string> FilteredRoleNames =>
-        RoleNames.Where(x => x != "CONTRACTOR" && x != "admin").ToList();
+        RoleNames?.Where(x => x != "CONTRACTOR" && x != "admin").ToList() ?? [];
 
     public ICollection<string>? RoleNames { get; set; }
     public ICollection<Guid>? RoleIds { get; set; }

@@ -38,13 +38,13 @@ public class WorkDto : AuditedEntityDto<Guid>
     public int? RemainingDays => WorkDueNext?.CompletingDate?.Subtract(DateTime.Now).Days;
     private int? TotalDays =>
         WorkDueNext?.CompletingDate is null ? null :
-            WorkDueNext.CompletingDate.Value.Subtract(WorkActualTime?.Issued ?? IssuedActual!.Value).Days;
+            (WorkDueNext.CompletingDate - (WorkActualTime?.Issued ?? IssuedActual))?.Days;
     private bool IsOverDue => RemainingDays < 0;
     /// <summary>
     /// This is true when more than half the span remains: 6 of 10 days gives 0.6. A null in either
-    /// operand makes the comparison false.
+    /// operand, or a span of zero days, makes it false.
     /// </summary>
-    private bool IsHalfWay => !IsOverDue ?
+    private bool IsHalfWay => !IsOverDue && TotalDays != 0 ?
         ((decimal?)RemainingDays * 1 / (decimal?)TotalDays * 1) > 0.5m : false;
     private string GeneralColor => WorkStatus?.WorkType switch
     {

@@ -15,8 +15,7 @@ public class EfCoreContractorRepository : EfCoreRepository<DispatcherDbContext, 
 {
     private readonly IdentityRoleStore _roleStore;
     /// <summary>
-    /// Set only by GetContractorsAsync. FindByCodeAsync and FindByNameAsync read the id stored by
-    /// the last such call on this instance.
+    /// The contractor role's id, looked up by name at the start of each finder.
     /// </summary>
     private Guid contractorRoleId;
 
@@ -29,10 +28,12 @@ public class EfCoreContractorRepository : EfCoreRepository<DispatcherDbContext, 
 
     public async Task<ICollection<IdentityUser>> FindByCodeAsync(string code)
     {
+        contractorRoleId = (await _roleStore.FindByNameAsync(ContractorStrs.ContractorStr)).Id;
         var dbSet = await GetDbSetAsync();
-        // IsInCode returns true, so a non-empty code keeps every contractor.
-        return await dbSet.WhereIf(!string.IsNullOrEmpty(code), x => IsInCode(x, code))
-            .Where(y=>y.IsInRole(contractorRoleId)).ToListAsync();
+        // IsInCode returns true, so a non-empty code keeps every contractor. Both filters run in
+        // memory, as EF cannot translate them.
+        return dbSet.Include(y=>y.Roles).AsEnumerable().WhereIf(!string.IsNullOrEmpty(code), x => IsInCode(x, code))
+            .Where(y=>y.IsInRole(contractorRoleId)).ToList();
     }
 
     private bool IsInCode(IdentityUser identityUser,string code)
@@ -41,23 +42,23 @@ public class EfCoreContractorRepository : EfCoreRepository<DispatcherDbContext, 
     }
     public async Task<ICollection<IdentityUser>> FindByNameAsync(string name)
     {
+        contractorRoleId = (await _roleStore.FindByNameAsync(ContractorStrs.ContractorStr)).Id;
         var dbSet = await GetDbSetAsync();
-        // AsEnumerable loads all users and filters them in memory. Upper-casing both sides makes
-        // the name match case-insensitive, so "ann" matches "JoANNa".
-        var userss= dbSet.AsEnumerable().Where(y=>y.IsInRole(contractorRoleId)).WhereIf(!string.IsNullOrEmpty(name), x => x.UserName.ToUpper().Contains(name.ToUpper())).ToList();
+        // AsEnumerable loads all users with their roles and filters them in memory. Upper-casing
+        // both sides makes the name match case-insensitive, so "ann" matches "JoANNa".
+        var userss= dbSet.Include(y=>y.Roles).AsEnumerable().Where(y=>y.IsInRole(contractorRoleId)).WhereIf(!string.IsNullOrEmpty(name), x => x.UserName.ToUpper().Contains(name.ToUpper())).ToList();
        
         return userss;
     }
 
     public async Task<ICollection<IdentityUser>> GetContractorsAsync(string code = "", string name = "")
     {
-        // Looks up the role by name on every call and refreshes the cached id for the other
-        // finders.
+        // Looks up the role by name on every call, as the other finders do.
         var contractorRole =await _roleStore.FindByNameAsync(ContractorStrs.ContractorStr);
         contractorRoleId = contractorRole.Id;
         var dbSet = await GetDbSetAsync();
         // Users without roles are dropped before the role check.
-        return dbSet.AsEnumerable().Where(y=>!y.Roles.IsNullOrEmpty()).Where(y=>y.IsInRole(contractorRoleId)).WhereIf(!string.IsNullOrEmpty(name), x => x.UserName.ToUpper().Contains(name.ToUpper()))
+        return dbSet.Include(y=>y.Roles).AsEnumerable().Where(y=>!y.Roles.IsNullOrEmpty()).Where(y=>y.IsInRole(contractorRoleId)).WhereIf(!string.IsNullOrEmpty(name), x => x.UserName.ToUpper().Contains(name.ToUpper()))
             .WhereIf(!string.IsNullOrEmpty(code), x => IsInCode(x, code)).ToList();
     }
 }

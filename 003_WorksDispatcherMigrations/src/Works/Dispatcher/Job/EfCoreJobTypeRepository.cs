@@ -21,9 +21,9 @@ public class EfCoreJobTypeRepository : EfCoreRepository<DispatcherDbContext, Job
     public async Task<JobType> FindByCodeAsync(string code)
     {
         var dbSet = await GetDbSetAsync();
-        // Returns the first job type whose code contains the fragment, case ignored by
-        // upper-casing both sides; a null code throws, and an empty fragment matches any row.
-        return await dbSet.FirstOrDefaultAsync(jobType => jobType.Code.ToUpper().Contains(code.ToUpper()));
+        // Returns the job type whose code equals the given code, case ignored by upper-casing both
+        // sides; a null code throws.
+        return await dbSet.FirstOrDefaultAsync(jobType => jobType.Code.ToUpper() == code.ToUpper());
     }
 
     public async Task<List<JobType>> GetListAsync(int skipCount, int maxResultCount, string sorting, int year = 0)
