@@ -168,7 +168,7 @@ public class WorkDataSeederContributor : IDataSeedContributor, ITransientDepende
 		}
 
 		var count = contractors.Count;
-		// Define actual values with more descriptive names and set intervals to days
+		// Actual times: one to fourteen days after now
 		var raisedActual = now.AddDays(1);
 		var issuedActual = now.AddDays(2);
 		var schedStartActual = now.AddDays(3);
@@ -184,7 +184,7 @@ public class WorkDataSeederContributor : IDataSeedContributor, ITransientDepende
 		var followUpActual = now.AddDays(13);
 		var cancelledActual = now.AddDays(14);
 
-		// Define target values with more descriptive names and set intervals to days
+		// Target times: fourteen days to one day before now
 		var raisedTarget = now.AddDays(-14);
 		var issuedTarget = now.AddDays(-13);
 		var schedStartTarget = now.AddDays(-12);
@@ -349,7 +349,6 @@ public class WorkDataSeederContributor : IDataSeedContributor, ITransientDepende
 		}
 
 		// Empty strings are passed as both filter arguments.
-		var contractors = await _contractorRepository.GetContractorsAsync("", "");
-		return contractors;
+		return await _contractorRepository.GetContractorsAsync("", "");
 	}
 }

@@ -9,10 +9,7 @@ namespace Works.Dispatcher.Utils
         {
             // First argument true skips the header row; fields are comma separated.
             var csvParserOptions = new CsvParserOptions(true, ',');
-            CsvParser<T> csvParser = new CsvParser<T>(csvParserOptions, csvMapper);
-
-
-            return csvParser;
+            return new CsvParser<T>(csvParserOptions, csvMapper);
         }
 
     }

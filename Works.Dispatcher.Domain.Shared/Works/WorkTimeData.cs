@@ -25,96 +25,96 @@ namespace Works.Dispatcher.Works
         private DateTime? _cancelled;
 
         /// <summary>
-        /// Every setter stores the value as given; all reads go through Formatter.
+        /// Every setter stores the value as given; all reads go through ValueOrDefault.
         /// </summary>
         public DateTime Raised
         {
-            get => Formatter(_raised);
+            get => ValueOrDefault(_raised);
             set => _raised = value;
         }
 
         public DateTime Issued
         {
-            get => Formatter(_issued);
+            get => ValueOrDefault(_issued);
             set => _issued = value;
         }
 
         public DateTime SchedStart
         {
-            get => Formatter(_schedStart);
+            get => ValueOrDefault(_schedStart);
             set => _schedStart = value;
         }
 
         public DateTime EstStart
         {
-            get => Formatter(_estStart);
+            get => ValueOrDefault(_estStart);
             set => _estStart = value;
         }
 
         public DateTime StartAfter
         {
-            get => Formatter(_startAfter);
+            get => ValueOrDefault(_startAfter);
             set => _startAfter = value;
         }
 
         public DateTime OnSite
         {
-            get => Formatter(_onSite);
+            get => ValueOrDefault(_onSite);
             set => _onSite = value;
         }
 
         public DateTime EstOnSite
         {
-            get => Formatter(_estOnSite);
+            get => ValueOrDefault(_estOnSite);
             set => _estOnSite = value;
         }
 
         public DateTime SchedEnd
         {
-            get => Formatter(_schedEnd);
+            get => ValueOrDefault(_schedEnd);
             set => _schedEnd = value;
         }
 
         public DateTime EstEnd
         {
-            get => Formatter(_estEnd);
+            get => ValueOrDefault(_estEnd);
             set => _estEnd = value;
         }
 
         public DateTime Completion
         {
-            get => Formatter(_completion);
+            get => ValueOrDefault(_completion);
             set => _completion = value;
         }
 
         public DateTime Claimed
         {
-            get => Formatter(_claimed);
+            get => ValueOrDefault(_claimed);
             set => _claimed = value;
         }
 
         public DateTime Finalise
         {
-            get => Formatter(_finalise);
+            get => ValueOrDefault(_finalise);
             set => _finalise = value;
         }
 
         public DateTime FollowUp
         {
-            get => Formatter(_followUp);
+            get => ValueOrDefault(_followUp);
             set => _followUp = value;
         }
 
         public DateTime Cancelled
         {
-            get => Formatter(_cancelled);
+            get => ValueOrDefault(_cancelled);
             set => _cancelled = value;
         }
 
         /// <summary>
         /// A lifted comparison with null is false, so both null and MinValue map to default.
         /// </summary>
-        private static DateTime Formatter(DateTime? source) => source > DateTime.MinValue ? source.Value : default;
+        private static DateTime ValueOrDefault(DateTime? source) => source > DateTime.MinValue ? source.Value : default;
 
         /// <summary>
         /// Gives a two-digit day, a three-letter month and a four-digit year in en-NZ culture;

@@ -171,9 +171,9 @@ public class Work : AuditedAggregateRoot<Guid>
     public int WorkPaid => this.WorkStatus?.WorkType == WorkType.Paid ? 1 : 0;
     public DateTime? AppointmentTime { get; set; }
     /// <summary>
-    /// Null when WorkActualTime is null; the cast exposes Issued through the WorkTimeData type.
+    /// Null when WorkActualTime is null.
     /// </summary>
-    public DateTime? IssuedActual => ((WorkTimeData)this.WorkActualTime)?.Issued;
+    public DateTime? IssuedActual => this.WorkActualTime?.Issued;
 
     [NotMapped]
     public decimal TotalPrice => decimal.Round((this.JobItemList?.JobItems.Sum(i => i.Price) ?? decimal.Zero), 2);
