@@ -40,7 +40,7 @@ public class ArchiveAndFilesTests(DispatcherFixture fixture)
 
         var files = (await fixture.Service(s => s.GetFileNames(id, "file"))).ToList();
         Assert.Equal([name + "-1.pdf", name + "-2.pdf", name + "-3.pdf"], files.Select(x => x.FileName).Order());
-        Assert.All(files, x => Assert.Equal((order, "1 Page Street"), (x.WorkKey, x.ShipTo)));
+        Assert.All(files, x => Assert.Equal((order, "1 Page Street"), (x.OrderId, x.ShipTo)));
         Assert.Equal([name + ".jpg"], (await fixture.Service(s => s.GetFileNames(id, "image"))).Select(x => x.FileName));
         Assert.Equal([name + "-1.pdf", name + "-2.pdf"],
             (await fixture.Service(s => s.GetFileNamesByGroupKey(id, group.ToString()))).Select(x => x.FileName).Order());

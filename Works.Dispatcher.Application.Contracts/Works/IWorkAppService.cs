@@ -27,7 +27,7 @@ namespace Works.Dispatcher.Works
         /// Each file comes back as its stored name, the work's order id and its ship-to address,
         /// which name the zip.
         /// </summary>
-        Task<IEnumerable<(string FileName, string WorkKey, string? ShipTo)>> GetFileNames(string workId, string target);
+        Task<IEnumerable<(string FileName, string OrderId, string? ShipTo)>> GetFileNames(string workId, string target);
 
         Task BatchComplete(IEnumerable<Guid> ids);
 
@@ -35,12 +35,12 @@ namespace Works.Dispatcher.Works
         /// Takes ids as strings, unlike the Guid-based calls, and reports the outcome only as a
         /// bool.
         /// </summary>
-        Task<bool> AssignJobs(string contractorId, string workId, string[] split);
+        Task<bool> AssignJobs(string contractorId, string workId, string[] jobIds);
 
         Task<IEnumerable<JobTypeItem>> LookupCode(string code);
 
-        Task<(IEnumerable<ExportedJobCode> jobTypeCodes, string workId)> GetNonImportedJobs(string workId);
-        Task<IEnumerable<(string FileName, string WorkKey, string? ShipTo)>> GetFileNamesByGroupKey(string workId,
+        Task<(IEnumerable<ExportedJobCode> jobTypeCodes, string orderId)> GetNonImportedJobs(string workId);
+        Task<IEnumerable<(string FileName, string OrderId, string? ShipTo)>> GetFileNamesByGroupKey(string workId,
             string groupKey);
 
         Task<WorkInvoiceDto?> GetInvoiceAsync(Guid id);
@@ -49,7 +49,7 @@ namespace Works.Dispatcher.Works
 
         Task<ICollection<JobItem>> FindJobs(IEnumerable<Guid> jobIds);
 
-        Task<BatchInvoiceDto> GetBatchInvoiceAsync(IEnumerable<Guid> checkedInvoices);
+        Task<BatchInvoiceDto> GetBatchInvoiceAsync(IEnumerable<Guid> workInvoiceIds);
         /// <summary>
         /// Overloaded by argument type: a sequence of ids yields a BatchInvoiceDto, while a single
         /// Guid yields the BatchInvoice itself.
@@ -65,7 +65,7 @@ namespace Works.Dispatcher.Works
             (List<Guid> materialIds,
                 IEnumerable<Guid> workInvoiceIds) info);
 
-        Task<ContractorMaterialsDto?> GetMaterialDetailAsync(Guid id);
+        Task<ContractorMaterialsDto?> GetMaterialDetailAsync(Guid contractorId);
         Task<bool> SaveContractorMaterials(IEnumerable<ContractorMaterialDto> dtos);
 
         /// <summary>

@@ -45,7 +45,7 @@ public class WorkDto : AuditedEntityDto<Guid>
     /// operand, or a span of zero days, makes it false.
     /// </summary>
     private bool IsHalfWay => !IsOverDue && TotalDays != 0 ?
-        ((decimal?)RemainingDays * 1 / (decimal?)TotalDays * 1) > 0.5m : false;
+        (decimal?)RemainingDays / TotalDays > 0.5m : false;
     private string GeneralColor => WorkStatus?.WorkType switch
     {
         WorkType.DAYWORK => "blue",

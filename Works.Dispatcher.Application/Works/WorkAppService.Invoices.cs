@@ -42,12 +42,12 @@ public partial class WorkAppService
         return await (await _jobItemRepository.WithDetailsAsync(x => x.Type, x => x.JobLocation!)).Where(x => ids.Contains(x.Id)).ToListAsync();
     }
 
-    public async Task<BatchInvoiceDto> GetBatchInvoiceAsync(IEnumerable<Guid> checkedInvoices)
+    public async Task<BatchInvoiceDto> GetBatchInvoiceAsync(IEnumerable<Guid> workInvoiceIds)
     {
         var number = await (await _batchInvoiceRepository.GetQueryableAsync()).MaxAsync(x => (long?)x.InvoiceNumber) ?? 0;
         var batch = new BatchInvoice
         {
-            DataId = Guid.NewGuid(), InvoiceNumber = number + 1, WorkInvoices = checkedInvoices.ToList(),
+            DataId = Guid.NewGuid(), InvoiceNumber = number + 1, WorkInvoices = workInvoiceIds.ToList(),
             CreatedDate = DateTime.Now
         };
         await _batchInvoiceRepository.InsertAsync(batch, true);
@@ -78,16 +78,16 @@ public partial class WorkAppService
     }
 
     /// <summary>
-    /// The id is the contractor's; an unknown contractor gives null.
+    /// An unknown contractor gives null.
     /// </summary>
-    public async Task<ContractorMaterialsDto?> GetMaterialDetailAsync(Guid id)
+    public async Task<ContractorMaterialsDto?> GetMaterialDetailAsync(Guid contractorId)
     {
-        if (await _contractorRepository.FindAsync(id, false) == null)
+        if (await _contractorRepository.FindAsync(contractorId, false) == null)
             return null;
-        var materials = await _materialRepository.GetListAsync(x => x.ContractorId == id);
+        var materials = await _materialRepository.GetListAsync(x => x.ContractorId == contractorId);
         return new ContractorMaterialsDto
         {
-            ContractorId = id,
+            ContractorId = contractorId,
             Materials = ToMaterialDtos(materials.OrderBy(x => x.DateTime))
         };
     }

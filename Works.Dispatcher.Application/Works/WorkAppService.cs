@@ -320,7 +320,7 @@ public partial class WorkAppService : ApplicationService, IWorkAppService
             .OrderByDescending(x => x.Year).ThenByDescending(x => x.Version).FirstOrDefault();
     }
 
-    public async Task<IEnumerable<(string FileName, string WorkKey, string? ShipTo)>> GetFileNames(string workId,
+    public async Task<IEnumerable<(string FileName, string OrderId, string? ShipTo)>> GetFileNames(string workId,
         string target) =>
         await GetFilesAsync(workId, work => target switch
         {
@@ -329,7 +329,7 @@ public partial class WorkAppService : ApplicationService, IWorkAppService
             _ => work.WorkImages.Concat<WorkFile>(work.WorkAttachments)
         });
 
-    public async Task<IEnumerable<(string FileName, string WorkKey, string? ShipTo)>> GetFileNamesByGroupKey(
+    public async Task<IEnumerable<(string FileName, string OrderId, string? ShipTo)>> GetFileNamesByGroupKey(
         string workId, string groupKey) =>
         await GetFilesAsync(workId, work => Guid.TryParse(groupKey, out var group)
             ? work.WorkImages.Concat<WorkFile>(work.WorkAttachments).Where(x => x.GroupId == group)
@@ -339,7 +339,7 @@ public partial class WorkAppService : ApplicationService, IWorkAppService
     /// The stored files that select picks, each with the work's order id and address; linked
     /// pictures (a URL, as the sample works have) are not stored and left out.
     /// </summary>
-    private async Task<List<(string FileName, string WorkKey, string? ShipTo)>> GetFilesAsync(string workId,
+    private async Task<List<(string FileName, string OrderId, string? ShipTo)>> GetFilesAsync(string workId,
         Func<Work, IEnumerable<WorkFile>> select)
     {
         var work = Guid.TryParse(workId, out var id) ? await FindWorkAsync(id) : null;
@@ -372,19 +372,19 @@ public partial class WorkAppService : ApplicationService, IWorkAppService
     /// Gives the listed job items of the work to the contractor; false when the contractor or the
     /// work is unknown, an id is not a Guid or no listed item is on the work.
     /// </summary>
-    public async Task<bool> AssignJobs(string contractorId, string workId, string[] split)
+    public async Task<bool> AssignJobs(string contractorId, string workId, string[] jobIds)
     {
-        var jobIds = new List<Guid>();
-        foreach (var s in split ?? [])
+        var jobItemIds = new List<Guid>();
+        foreach (var s in jobIds ?? [])
         {
             if (!Guid.TryParse(s, out var jobId)) return false;
-            jobIds.Add(jobId);
+            jobItemIds.Add(jobId);
         }
 
         if (!Guid.TryParse(contractorId, out var cid) || !Guid.TryParse(workId, out var wid)) return false;
         var contractor = await _contractorRepository.FindAsync(cid);
         var work = contractor == null ? null : await FindWorkAsync(wid);
-        var items = work?.JobItemList?.JobItems.Where(x => jobIds.Contains(x.Id)).ToList() ?? [];
+        var items = work?.JobItemList?.JobItems.Where(x => jobItemIds.Contains(x.Id)).ToList() ?? [];
         if (items.Count == 0) return false;
 
         foreach (var item in items)
@@ -413,7 +413,7 @@ public partial class WorkAppService : ApplicationService, IWorkAppService
     /// <summary>
     /// The job items that were not imported (added later or by hand) and the work's order id.
     /// </summary>
-    public async Task<(IEnumerable<ExportedJobCode> jobTypeCodes, string workId)> GetNonImportedJobs(string workId)
+    public async Task<(IEnumerable<ExportedJobCode> jobTypeCodes, string orderId)> GetNonImportedJobs(string workId)
     {
         var work = Guid.TryParse(workId, out var id) ? await FindWorkAsync(id) : null;
         var codes = work?.JobItemList?.JobItems.Where(x => !x.IsOriginal && x.Source != "Imported")

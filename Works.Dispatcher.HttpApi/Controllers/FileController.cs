@@ -5,6 +5,7 @@ using System.IO;
 using System.Threading.Tasks;
 using CsvHelper;
 using ICSharpCode.SharpZipLib.Zip;
+using ICSharpCode.SharpZipLib.Zip.Compression;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Volo.Abp.AspNetCore.Mvc;
@@ -40,9 +41,9 @@ namespace Works.Dispatcher.Controllers
         public async Task<IActionResult> DownloadGroupAsync([FromQuery] string workId, [FromQuery] string groupKey)
         {
             var fileNames = await _workAppService.GetFileNamesByGroupKey(workId, groupKey);
-            var (content, filename, shipTo) = await GetCompressedFileData(fileNames);
+            var (content, orderId, shipTo) = await GetCompressedFileData(fileNames);
 
-            return File(content, "application/zip", $"{filename}-{(shipTo ?? "No Address")}.zip");
+            return File(content, "application/zip", $"{orderId}-{(shipTo ?? "No Address")}.zip");
         }
 
         [HttpGet]
@@ -50,25 +51,24 @@ namespace Works.Dispatcher.Controllers
         public async Task<IActionResult> DownloadAllAsync([FromQuery] string workId, [FromQuery] string target)
         {
             var fileNames = await _workAppService.GetFileNames(workId, target);
-            var (content, filename, shipTo) = await GetCompressedFileData(fileNames);
+            var (content, orderId, shipTo) = await GetCompressedFileData(fileNames);
 
-            return File(content, "application/zip", $"{filename}-{(shipTo ?? "No Address")}.zip");
+            return File(content, "application/zip", $"{orderId}-{(shipTo ?? "No Address")}.zip");
         }
 
         private async Task<(byte[], string, string?)> GetCompressedFileData(IEnumerable<(string, string, string?)> fileNames)
         {
             using var ms = new MemoryStream();
             await using var zipStream = new ZipOutputStream(ms);
-            zipStream.SetLevel(9);
+            zipStream.SetLevel(Deflater.BEST_COMPRESSION);
 
-            var workId = string.Empty;
+            var orderId = string.Empty;
             string? shipTo = string.Empty;
 
-            foreach (var fileRow in fileNames)
+            foreach (var (fileName, fileOrderId, fileShipTo) in fileNames)
             {
-                var (fileName, workKey, shipToTemp) = fileRow;
-                workId = workKey;
-                shipTo = shipToTemp;
+                orderId = fileOrderId;
+                shipTo = fileShipTo;
                 var entry = new ZipEntry(Path.GetFileName(fileName))
                 {
                     DateTime = DateTime.Now
@@ -82,23 +82,23 @@ namespace Works.Dispatcher.Controllers
             zipStream.Finish();
             zipStream.Close();
 
-            return (ms.ToArray(), workId, shipTo);
+            return (ms.ToArray(), orderId, shipTo);
         }
 
         [HttpGet]
         [Route("export/")]
         public async Task<IActionResult> ExportAsync([FromQuery] string workId)
         {
-            var (payload, name) = await _workAppService.GetNonImportedJobs(workId);
+            var (codes, orderId) = await _workAppService.GetNonImportedJobs(workId);
 
             using var ms = new MemoryStream();
             await using var stream = new StreamWriter(ms);
             await using var writer = new CsvWriter(stream, CultureInfo.InvariantCulture, false);
 
-            await writer.WriteRecordsAsync<ExportedJobCode>(payload);
+            await writer.WriteRecordsAsync<ExportedJobCode>(codes);
             await stream.FlushAsync();
 
-            return File(ms.ToArray(), "application/text", $"{name}-Non-Imported-Codes.csv");
+            return File(ms.ToArray(), "application/text", $"{orderId}-Non-Imported-Codes.csv");
         }
     }
 }
