@@ -34,40 +34,38 @@ public class BatchPaymentInvoice : AbpPageModel
 
     private async Task LoadBatchInvoiceAsync(Guid id)
     {
-        var datum = await workAppService.GetBatchInvoiceAsync(id);
-        var batchInvoice = ObjectMapper.Map<BatchInvoice, BatchInvoiceDto>(datum);
+        var batchInvoice = await workAppService.GetBatchInvoiceAsync(id);
+        var batchInvoiceDto = ObjectMapper.Map<BatchInvoice, BatchInvoiceDto>(batchInvoice);
 
-        BatchInvoice = ObjectMapper.Map<BatchInvoiceDto, BatchInvoiceViewModel>(batchInvoice);
-        _instances = await workAppService.FindWorkInvoiceDtos(batchInvoice.WorkInvoices);
+        BatchInvoice = ObjectMapper.Map<BatchInvoiceDto, BatchInvoiceViewModel>(batchInvoiceDto);
+        _workInvoices = await workAppService.FindWorkInvoiceDtos(batchInvoiceDto.WorkInvoices);
 
-        var WorkInvoiceItems = _instances
+        var materialIds = _workInvoices
             .SelectMany(x => x.Materials);
 
-        foreach (var x in _instances)
+        foreach (var workInvoice in _workInvoices)
         {
-            var jobs = await workAppService.FindJobs(x.JobItems);
+            var jobs = await workAppService.FindJobs(workInvoice.JobItems);
             // Each work invoice's Sum is its jobs' contractor prices plus 15%, e.g. 200 + 100
             // gives 300 * 1.15 = 345.
-            x.Sum = jobs.Sum(x => x.ContractorPrice) * 1.15M;
+            workInvoice.Sum = jobs.Sum(x => x.ContractorPrice) * 1.15M;
         }
 
         // First() throws when the batch has no work invoices; all unpaid materials are looked up
         // by this first invoice's contractor name.
-        var contractor = _instances.First().ContractorName;
+        var contractor = _workInvoices.First().ContractorName;
         // A paid batch shows the materials of its own work invoices; an unpaid one shows every
         // unpaid material of the contractor.
-        ICollection<ContractorMaterialDto> materials = BatchInvoice.IsPaid
-            ? await workAppService.FindPaidContractorMaterials(WorkInvoiceItems)
+        _materials = BatchInvoice.IsPaid
+            ? await workAppService.FindPaidContractorMaterials(materialIds)
             : await workAppService.FindUnpaidContractorMaterials(contractor);
-
-        _materials = materials;
 
         BatchInvoice.ContractorMaterials = _materials;
 
-        BatchInvoice.WorkInvoiceInstances = _instances;
+        BatchInvoice.WorkInvoiceInstances = _workInvoices;
     }
 
-    private IEnumerable<WorkInvoiceDto> _instances = Array.Empty<WorkInvoiceDto>();
+    private IEnumerable<WorkInvoiceDto> _workInvoices = Array.Empty<WorkInvoiceDto>();
     private IEnumerable<ContractorMaterialDto> _materials = Array.Empty<ContractorMaterialDto>();
 
     public async Task<IActionResult> OnPostPayAsync()
@@ -77,7 +75,7 @@ public class BatchPaymentInvoice : AbpPageModel
         await LoadBatchInvoiceAsync(Id);
 
         var materialIds = _materials.Select(x=>x.Id).ToList();
-        var workInvoiceIds = _instances.Select(x=>x.Id);
+        var workInvoiceIds = _workInvoices.Select(x=>x.Id);
 
         // Materials are paid before the work invoices, and the same material ids are passed to the
         // work invoice payment.

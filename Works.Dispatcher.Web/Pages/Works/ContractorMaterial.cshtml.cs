@@ -30,15 +30,15 @@ public class ContractorMaterial : AbpPageModel
 
     public async Task<IActionResult> OnPostUploadPaymentAsync(IEnumerable<IFormFile> csvs)
     {
-        var lst = csvs.ToList();
+        var formFiles = csvs.ToList();
 
-        if (lst.Count == 0)
+        if (formFiles.Count == 0)
             return Page();
 
         try
         {
             var payments = new List<Payment>();
-            foreach (var file in lst.OfType<IFormFile>())
+            foreach (var file in formFiles)
             {
                 Exception? exception = null;
                 var stream = file.OpenReadStream();
@@ -52,8 +52,8 @@ public class ContractorMaterial : AbpPageModel
                     // files saved with Windows line endings read the same as Unix ones.
                     content = content.Replace("\r\n", "\n");
 
-                    using var content_reader = new StringReader(content);
-                    using var csv = new CsvReader(content_reader, CSVUtils.Config);
+                    using var contentReader = new StringReader(content);
+                    using var csv = new CsvReader(contentReader, CSVUtils.Config);
 
                     // The first record is read and then taken as the header, so data rows start
                     // from the second line.
@@ -64,8 +64,7 @@ public class ContractorMaterial : AbpPageModel
                         // Column 1 holds the line type and is upper-cased, so "inv" and "Cr" count
                         // as invoice and credit lines.
                         var type = (csv.GetField<string>(1) ?? string.Empty).ToUpper();
-                        var @is = type is "INV" or "CR";
-                        if (@is)
+                        if (type is "INV" or "CR")
                         {
                             // Column 3 must contain a "#"; only the text after the first "#" is
                             // kept as the order id. For example, "Order # ab12 " becomes "AB12". A

@@ -40,7 +40,7 @@ public class ContractorMaterialCreateModal : AbpPageModel
         // When several files share a name, only the first is kept.
         var dedupFiles = files.DistinctBy(file => file.FileName).ToList();
 
-        foreach (var file in dedupFiles.OfType<IFormFile>()) {
+        foreach (var file in dedupFiles) {
             var fileName = file.FileName;
             using var memoryStream = new MemoryStream();
             await file.CopyToAsync(memoryStream);

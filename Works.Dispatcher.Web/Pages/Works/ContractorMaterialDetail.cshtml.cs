@@ -32,7 +32,7 @@ namespace Works.Dispatcher.Web.Pages.Works
             await FindByIdAsync(id);
         }
 
-        public class ContractorMaterialDetailsViewModel()
+        public class ContractorMaterialDetailsViewModel
         {
             public Guid ContractorId { get; set; }
             public string Contractor { get; set; }
@@ -54,9 +54,8 @@ namespace Works.Dispatcher.Web.Pages.Works
             var materials = await workAppService.GetMaterialDetailAsync(id);
             if (materials != null)
             {
-                // AutoMapper needs a map from ContractorMaterialsDto to this view model; without
-                // one this call throws at runtime.
-                MaterialDetail = ObjectMapper.Map<ContractorMaterialsDto, ContractorMaterialDetail.ContractorMaterialDetailsViewModel>(materials);
+                // The object mapper copies the properties of the same name.
+                MaterialDetail = ObjectMapper.Map<ContractorMaterialsDto, ContractorMaterialDetailsViewModel>(materials);
                 // Set after mapping so a record loaded from the service is never shown as new,
                 // whatever the mapping left in IsNew.
                 MaterialDetail.IsNew = false;

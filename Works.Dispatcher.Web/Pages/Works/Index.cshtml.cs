@@ -71,10 +71,10 @@ public class IndexModel : AbpPageModel
 
                     // Removes the "Location:" label and every space so the text matches an enum
                     // name, e.g. "Location: Front Yard" becomes "FrontYard". Text that matches
-                    // nothing falls back to the default Location.
+                    // nothing falls back to Location.SelectLocation.
                     var locationStr = (csvReader.GetField<string>(27) ?? string.Empty).Replace("Location:", "")
                         .Replace(" ", "").Trim();
-                    if (!Enum.TryParse(locationStr, out Location location)) location = default;
+                    if (!Enum.TryParse(locationStr, out Location location)) location = Location.SelectLocation;
 
 
                     // PriorityCode takes the text after the first colon. A field with no colon

@@ -26,9 +26,7 @@ public class PaymentInvoice : AbpPageModel
         var dto = await workAppService.GetInvoiceAsync(id);
 
         WorkInvoice = ObjectMapper.Map<WorkInvoiceDto, WorkInvoiceViewModel>(dto);
-        var jobItemInstances = await workAppService.FindJobs(dto.JobItems);
-
-        WorkInvoice.JobItemInstances = jobItemInstances;
+        WorkInvoice.JobItemInstances = await workAppService.FindJobs(dto.JobItems);
         if (WorkInvoice.DueDate == DateTime.MinValue)
         {
             // AddMonths clamps to the last day of the target month, e.g. 31 Jan gives 28 or 29

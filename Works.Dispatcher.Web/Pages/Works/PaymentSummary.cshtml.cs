@@ -31,8 +31,8 @@ namespace Works.Dispatcher.Web.Pages.Works
 
             // Expects a comma-separated list of work invoice ids; Guid.Parse throws on any blank or
             // malformed entry, including a trailing comma, and a null string fails on Split.
-            var workids = checkedInvoices.Split(",").Select(Guid.Parse);
-            var result = await workAppService.GetBatchInvoiceAsync(workids);
+            var workInvoiceIds = checkedInvoices.Split(",").Select(Guid.Parse);
+            var result = await workAppService.GetBatchInvoiceAsync(workInvoiceIds);
 
             // The batch invoice page is opened by the id of the newly created batch.
             return RedirectToPage("BatchPaymentInvoice", new { id = result.Id });

@@ -35,9 +35,8 @@ public class WorkArchived : AbpPageModel
         var csvMapper = new WorkPaidOrderCsvMapper();
         var csvParser = new CsvParser<Work>(csvParserOptions, csvMapper);
 
-        StreamReader reader;
         await using (var csvFile = csv.OpenReadStream())
-        using (reader = new StreamReader(csvFile))
+        using (var reader = new StreamReader(csvFile))
         {
             // Trimming stops trailing blank lines from becoming empty records, and removing NUL
             // characters lets files with embedded zero bytes still parse.

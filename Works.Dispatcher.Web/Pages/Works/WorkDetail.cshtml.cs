@@ -103,7 +103,7 @@ namespace Works.Dispatcher.Web.Pages.Works
             var result = await workAppService.AssignJobs(contractorId, workId, ids);
             if (! result)
             {
-                return new StatusCodeResult(400);
+                return new StatusCodeResult(StatusCodes.Status400BadRequest);
             }
 
             return NoContent();
@@ -208,11 +208,10 @@ namespace Works.Dispatcher.Web.Pages.Works
                 case "comment":
                     var comment = result.Comment;
                     var createdDate = comment?.CreatedDate.ToString("u") ?? string.Empty;
-                    return new JsonResult(new { id = comment?.Id, createdDate = createdDate });
+                    return new JsonResult(new { id = comment?.Id, createdDate });
                 case "file":
                 case "image":
-                    var fileIds = result.FileIds;
-                    return new JsonResult(new { fileIds, filenames = fileNames });
+                    return new JsonResult(new { fileIds = result.FileIds, filenames = fileNames });
             }
             
             return NoContent();
