@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Works.Dispatcher.Tests;
 
-// The first commit's CSV mappers, run through the TinyCsvParser stand-in on rows written here.
+// The CSV mappers, run through the TinyCsvParser stand-in on rows written here.
 public class CsvMapperTests
 {
     private static List<T?> Parse<T>(TinyCsvParser.Mapping.ICsvMapping<T> mapping, params string[] rows) =>

@@ -29,6 +29,8 @@ public class DispatcherFixture : IAsyncLifetime
     {
         Environment.SetEnvironmentVariable("Abp__Telemetry__IsEnabled", "false");
         Environment.SetEnvironmentVariable("ConnectionStrings__Default", $"Data Source={DbPath}");
+        // The web project's appsettings.json, copied beside the DbMigrator's, may be the one read.
+        Environment.SetEnvironmentVariable("TestContractorPassword", "12345");
         await RunDbMigratorAsync();
         App = await AbpApplicationFactory.CreateAsync<DispatcherTestModule>();
         await App.InitializeAsync();

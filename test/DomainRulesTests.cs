@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Works.Dispatcher.Tests;
 
-// Rules the first commit's entities and DTOs hold, checked without a database.
+// Rules the entities and DTOs hold, checked without a database.
 public class DomainRulesTests
 {
     private static object? Info(WorkDto dto, string name) =>

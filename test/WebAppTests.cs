@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Works.Dispatcher.Tests;
 
-// Issue 3 through the web application: sign-in stand-in, the works list and a work's detail page.
+// Through the web application: sign-in stand-in, the works list and a work's detail page.
 [Collection(DispatcherCollection.Name)]
 public class WebAppTests(DispatcherFixture fixture, WebApp web) : IClassFixture<WebApp>
 {

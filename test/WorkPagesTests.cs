@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Works.Dispatcher.Tests;
 
-// Issues 4-6 from the user's side: each job started on its page or route of the web application.
+// From the user's side: each action started on its page or route of the web application.
 [Collection(DispatcherCollection.Name)]
 public class WorkPagesTests(DispatcherFixture fixture, WebApp web) : IClassFixture<WebApp>
 {

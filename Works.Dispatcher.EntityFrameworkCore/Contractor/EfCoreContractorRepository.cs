@@ -46,9 +46,7 @@ public class EfCoreContractorRepository : EfCoreRepository<DispatcherDbContext, 
         var dbSet = await GetDbSetAsync();
         // AsEnumerable loads all users with their roles and filters them in memory. Upper-casing
         // both sides makes the name match case-insensitive, so "ann" matches "JoANNa".
-        var userss= dbSet.Include(y=>y.Roles).AsEnumerable().Where(y=>y.IsInRole(contractorRoleId)).WhereIf(!string.IsNullOrEmpty(name), x => x.UserName.ToUpper().Contains(name.ToUpper())).ToList();
-       
-        return userss;
+        return dbSet.Include(y=>y.Roles).AsEnumerable().Where(y=>y.IsInRole(contractorRoleId)).WhereIf(!string.IsNullOrEmpty(name), x => x.UserName.ToUpper().Contains(name.ToUpper())).ToList();
     }
 
     public async Task<ICollection<IdentityUser>> GetContractorsAsync(string code = "", string name = "")

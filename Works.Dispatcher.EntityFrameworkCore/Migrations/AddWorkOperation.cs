@@ -5,7 +5,7 @@ using Microsoft.EntityFrameworkCore.Migrations;
 namespace Works.Dispatcher.Migrations
 {
     /// <inheritdoc />
-    public partial class AddWorkOperation : Microsoft.EntityFrameworkCore.Migrations.Migration
+    public partial class AddWorkOperation : Migration
     {
         /// <summary>
         /// Inverse of Down. Only the table's key is known: its other columns were lost with this

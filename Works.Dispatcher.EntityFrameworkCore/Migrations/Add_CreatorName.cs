@@ -9,7 +9,7 @@ namespace Works.Dispatcher.Migrations
 {
     [DbContext(typeof(DispatcherDbContext))]
     [Migration("20240327062544_Add_CreatorName")]
-    public partial class Add_CreatorName: Microsoft.EntityFrameworkCore.Migrations.Migration
+    public partial class Add_CreatorName: Migration
     {
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)

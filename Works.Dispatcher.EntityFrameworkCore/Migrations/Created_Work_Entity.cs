@@ -1,5 +1,3 @@
-#nullable disable
-
 using System;
 using System.Linq;
 using System.Linq.Expressions;
@@ -92,7 +90,7 @@ namespace Works.Dispatcher.Migrations
         private static Expression<Func<TColumns, object>> Key<TColumns>(params string[] columnNames)
         {
             var x = Expression.Parameter(typeof(TColumns), "x");
-            var members = columnNames.Select(name => (Expression)Expression.Property(x, name)).ToArray();
+            var members = columnNames.Select(name => Expression.Property(x, name)).ToArray();
 
             // A single column is returned as a direct property access rather than wrapped in a
             // tuple.

@@ -1,5 +1,3 @@
-#nullable disable
-
 using System;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;

@@ -1,6 +1,6 @@
 // Stand-in for the EntityFrameworkCore namespaces of Volo.Abp's permission, setting, background
 // job, audit log, OpenIddict and feature modules (not served here): their ConfigureXxx() model
-// calls. No job uses these modules' tables, so they map nothing.
+// calls. Nothing here uses these modules' tables, so they map nothing.
 using Microsoft.EntityFrameworkCore;
 
 namespace Volo.Abp.PermissionManagement.EntityFrameworkCore
